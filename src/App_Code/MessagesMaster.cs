@@ -1,0 +1,13 @@
+using ZentaNor.CodeBase;
+
+namespace ZentaNor.App_Code
+{
+    public static class MessagesMaster
+    {
+        public static void SendToEmail(string mail,string subject, string message)
+        {
+            MailSender ms = new MailSender("cl_reports@mailer.example", mail, "", "", subject, message);
+            ms.SendMail();
+        }
+    }
+}
