@@ -14,6 +14,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using HtmlAgilityPack;
+using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 
 namespace ZentaNor
 {

@@ -8,6 +8,7 @@
  */
 using Awesomium.Core;
 using HtmlAgilityPack;
+using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 using System;
 using System.Threading;
 using System.Windows.Forms;
