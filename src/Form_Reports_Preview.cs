@@ -304,17 +304,17 @@ namespace ZentaNor
 
         /// <summary>
         /// Runs on backgroundWorkerLoadBody. It needs a profile with a non-empty sDomen and
-        /// otherwise warns and closes the form. With one, it passes the profile and items to
-        /// PostingHistory.GetStatistics, resolves links when isLink is set, and writes the rendered
-        /// HTML to the preview pane.
+        /// otherwise warns and closes the form. With one, it gets PostingHistory.GetStatistics for
+        /// the items and, when a metric column is on, copies BR, LG, clicks and CR onto the items
+        /// with the same post id, resolves links when isLink is set, and writes the rendered HTML
+        /// to the preview pane.
         /// </summary>
         public void RefreshBodyMessage()
         {
             PostingProfile domened = Program.MainForm.formAuthorization.mcProfile;
-            PostingHistory.GetStatistics(domened, reportItems);
             if (domened.sDomen != "")
             {
-                PostingHistory.GetStatistics(domened, reportItems);
+                List<PostingHistory> statistics = PostingHistory.GetStatistics(domened, reportItems);
                 ProgressBarVisible(true);
                 // The bar first spans all items. The link phase resets it to the number of items
                 // that still need a link.
@@ -324,6 +324,14 @@ namespace ZentaNor
                 {
                     ShowMessage("Load data from dms.");
                     ShowMessage("Get vehicle post id from history.");
+                    foreach (var stat in statistics)
+                        foreach (var item in reportItems.Where(x => x.post_id == stat.clPostID))
+                        {
+                            item.bounce_rate = stat.Bounce_rate;
+                            item.leads_generate = stat.Leads_generated;
+                            item.clicks = stat.Clicks;
+                            item.conversion_ratio = stat.Conversion_ratio;
+                        }
                     ProgressBarPerformStep();
                 }
                 //Get Link

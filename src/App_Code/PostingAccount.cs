@@ -146,14 +146,14 @@ namespace ZentaNor.App_Code
                 System.Xml.Serialization.XmlSerializer serializer = new XmlSerializer(typeof(PostingAccounts));
                 try
                 {
-                    if (File.Exists(ApplicationSettings.ApplicationPath_Regions)) File.Delete(ApplicationSettings.ApplicationPath_Regions);
-                    FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Regions, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None);
+                    if (File.Exists(ApplicationSettings.ApplicationPath_Accounts)) File.Delete(ApplicationSettings.ApplicationPath_Accounts);
+                    FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Accounts, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None);
                     serializer.Serialize(fs, this);
                     fs.Close();
                 }
                 catch (Exception)
                 {
-                    string path = ApplicationSettings.ApplicationPath_Regions.Replace(".xml", "");
+                    string path = ApplicationSettings.ApplicationPath_Accounts.Replace(".xml", "");
                     if (File.Exists(path)) File.Delete(path);
                     FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None);
                     serializer.Serialize(fs, this);
@@ -171,17 +171,17 @@ namespace ZentaNor.App_Code
         public PostingAccounts Restore() 
         {
             PostingAccounts restoreObject = new PostingAccounts();
-            if (System.IO.File.Exists(ApplicationSettings.ApplicationPath_Regions))
+            if (System.IO.File.Exists(ApplicationSettings.ApplicationPath_Accounts))
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(PostingAccounts));
                 try
                 {
-                    FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Regions, FileMode.Open, FileAccess.Read, FileShare.None);
+                    FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Accounts, FileMode.Open, FileAccess.Read, FileShare.None);
                     restoreObject = (PostingAccounts)serializer.Deserialize(fs);
                     fs.Close();
                 }
                 catch (Exception) {
-                    FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Regions.Replace(".xml", ""), FileMode.Open, FileAccess.Read, FileShare.None);
+                    FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Accounts.Replace(".xml", ""), FileMode.Open, FileAccess.Read, FileShare.None);
                     restoreObject = (PostingAccounts)serializer.Deserialize(fs);
                     fs.Close();
                 }
