@@ -655,13 +655,12 @@ namespace ZentaNor
                         // the row, and the cell shows the shared placeholder until then.
                         var defaultPicture = new PictureBox
                         {
-                            WaitOnLoad = false,
-                            ImageLocation = vehicle.thumbnail
+                            WaitOnLoad = false
                         };
                         
-                        defaultPicture.LoadAsync();
                         defaultPicture.Tag = vehicle.id;
                         defaultPicture.LoadCompleted += pictureBox_LoadCompleted;
+                        defaultPicture.LoadAsync(vehicle.thumbnail);
                         defaultPicture.SizeMode = PictureBoxSizeMode.StretchImage;
                         row["Image"] = resizedLogo;
                     }

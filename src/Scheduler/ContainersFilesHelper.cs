@@ -43,8 +43,15 @@ namespace ZentaNor.Scheduler
             return containers;
         }
 
+        /// <summary>
+        /// A container that was never loaded has no name and no file.
+        /// </summary>
         public static void SaveContainer(string name, TaskPostsContainer container)
         {
+            if (name == null)
+            {
+                return;
+            }
             Directory.CreateDirectory(ApplicationSettings.ApplicationPath_TasksDirectory);
             XmlSerializer ser = new XmlSerializer(typeof(TaskPostsContainer));
             using (FileStream fs = new FileStream(GetContainerFile(name), FileMode.Create, FileAccess.Write, FileShare.None))

@@ -1,7 +1,7 @@
 /*
  * DmsServer: a stand-in for the dealer's inventory server (the DMS), which can't be had here.
  * It serves, on http://127.0.0.1:PORT/, every /dms/exchange/api/craigslist/ endpoint that ZentaNor
- * calls, from the files in data/ (one dealer, its vehicles and images, regions, posting accounts,
+ * calls, from the files in data/ (one dealer, its vehicles and their images, regions, posting accounts,
  * card info). Every call carries ?domain=..&login=..&pass=..: the domain must equal the Host the
  * server was called under (127.0.0.1:PORT), login and password those of data/dealer.xml.
  * Posts given to registerpost are kept in memory and appended to STATE_DIR/posts.txt; setdomaininfo
@@ -27,10 +27,10 @@ namespace DmsServer
         const string Api = "/dms/exchange/api/craigslist/";
         // The refusal PostingAccount.GetAccount compares with; the other XML readers find nothing in it.
         const string AuthFailure = "<?xml version ='1.0' encoding ='UTF-8' ?><error>Authorization failure</error>";
-        static readonly string[] XmlAnswers = { "vehiclelist", "vehiclexml", "getclaccount", "getclaccountslist", "ccinfo", "getstatistic" };
-        // Elements of a vehicle in the list, each from the data attribute of the same name.
+        static readonly string[] XmlAnswers = { "vehiclelist", "vehiclexml", "getclaccount", "getclaccountslist", "ccinfo", "getstatistic", "getdomaininfo", "setdomaininfo" };
+        // Elements of a vehicle in the list, each from the vehicles.tsv field of the same name.
         static readonly string[] ListFields = { "id", "motorized_type_id", "motorized_type", "year", "status", "stock", "price", "title", "condition", "vin", "odometer", "days", "trim", "make", "model", "body", "owner", "tags" };
-        // Elements of vehiclexml and the data attribute each is taken from.
+        // Elements of vehiclexml and the vehicles.tsv field each is taken from.
         static readonly string[,] FullFields =
         {
             { "id", "id" }, { "title", "title" }, { "price", "price" }, { "body", "body" }, { "make", "make" }, { "model", "model" },
@@ -42,7 +42,7 @@ namespace DmsServer
 
         static string dataDir, stateDir;
         static XmlElement dealer;
-        static List<XmlElement> vehicles;
+        static List<Dictionary<string, string>> vehicles;
         static List<NameValueCollection> posts = new List<NameValueCollection>();
 
         static void Main(string[] args)
@@ -56,10 +56,13 @@ namespace DmsServer
             {
                 dealer.ReplaceChild(dealer.OwnerDocument.ImportNode(LoadXml(savedInfo), true), dealer["domaininfo"]);
             }
-            vehicles = LoadXml(Path.Combine(dataDir, "vehicles.xml")).ChildNodes.OfType<XmlElement>().ToList();
-            foreach (XmlElement v in vehicles)
+            // vehicles.tsv: a header line of field names, then one vehicle a line, fields separated by tabs.
+            string[] rows = File.ReadAllLines(Path.Combine(dataDir, "vehicles.tsv"));
+            string[] names = rows[0].Split('\t');
+            vehicles = rows.Skip(1).Where(r => r != "").Select(r => names.Zip(r.Split('\t'), (n, x) => new { n, x }).ToDictionary(f => f.n, f => f.x)).ToList();
+            foreach (Dictionary<string, string> v in vehicles)
             {
-                v.SetAttribute("title", v.GetAttribute("year") + " " + v.GetAttribute("make") + " " + v.GetAttribute("model"));
+                v["title"] = v["year"] + " " + v["make"] + " " + v["model"];
             }
             foreach (string file in new[] { Path.Combine(dataDir, "posts.txt"), Path.Combine(stateDir, "posts.txt") })
             {
@@ -106,7 +109,7 @@ namespace DmsServer
                     response.StatusCode = 403;
                 return;
             }
-            XmlElement vehicle = vehicles.FirstOrDefault(v => v.GetAttribute("id") == q["vehicle_id"]);
+            Dictionary<string, string> vehicle = vehicles.FirstOrDefault(v => v["id"] == q["vehicle_id"]);
             if (vehicle == null && (name == "vehiclexml" || name == "vehicleimagepack" || name == "thumbnail"))
             {
                 response.StatusCode = 404;
@@ -174,18 +177,18 @@ namespace DmsServer
             var doc = new XmlDocument();
             XmlElement root = (XmlElement)doc.AppendChild(doc.ImportNode(dealer["vehicles"], true));
             Add(root, "count", vehicles.Count.ToString());
-            foreach (XmlElement v in vehicles)
+            foreach (Dictionary<string, string> v in vehicles)
             {
                 XmlElement e = Add(root, "vehicle", null);
                 foreach (string field in ListFields)
                 {
-                    Add(e, field, v.GetAttribute(field));
+                    Add(e, field, v[field]);
                 }
-                List<NameValueCollection> held = posts.Where(p => p["vehicle_id"] == v.GetAttribute("id")).ToList();
+                List<NameValueCollection> held = posts.Where(p => p["vehicle_id"] == v["id"]).ToList();
                 Add(e, "ads", held.Count.ToString());
                 Add(e, "last_posted", held.Count == 0 ? "" : held.Max(p => long.Parse(p["time"])).ToString());
                 Add(e, "pic_count", Images(v).Length.ToString());
-                Add(e, "thumbnail", "http://" + host + Api + "thumbnail?" + auth + "&vehicle_id=" + v.GetAttribute("id"));
+                Add(e, "thumbnail", "http://" + host + Api + "thumbnail?" + auth + "&vehicle_id=" + v["id"]);
                 XmlElement history = Add(e, "posting_history", null);
                 foreach (NameValueCollection p in held)
                 {
@@ -195,17 +198,17 @@ namespace DmsServer
             return doc.OuterXml;
         }
 
-        static string VehicleXml(XmlElement v)
+        static string VehicleXml(Dictionary<string, string> v)
         {
             var doc = new XmlDocument();
             XmlElement e = Add(Add(doc, "vehicles", null), "vehicle", null);
             for (int i = 0; i < FullFields.GetLength(0); i++)
             {
-                Add(e, FullFields[i, 0], v.GetAttribute(FullFields[i, 1]));
+                Add(e, FullFields[i, 0], v[FullFields[i, 1]]);
             }
-            Add(e, "title_full", (v.GetAttribute("title") + " " + v.GetAttribute("trim")).Trim());
-            Add(e, "post_url", dealer.GetAttribute("website") + "/inventory/" + v.GetAttribute("id"));
-            Add(e, "mapped_transmission", v.GetAttribute("transmission").ToLower().Contains("manual") ? "manual" : "automatic");
+            Add(e, "title_full", (v["title"] + " " + v["trim"]).Trim());
+            Add(e, "post_url", dealer.GetAttribute("website") + "/inventory/" + v["id"]);
+            Add(e, "mapped_transmission", v["transmission"].ToLower().Contains("manual") ? "manual" : "automatic");
             // The dealer's address and contact go with every vehicle.
             foreach (XmlNode n in dealer["vehicle"].ChildNodes)
             {
@@ -214,7 +217,7 @@ namespace DmsServer
             return doc.OuterXml;
         }
 
-        static byte[] ImagePack(XmlElement v)
+        static byte[] ImagePack(Dictionary<string, string> v)
         {
             var stream = new MemoryStream();
             using (var zip = new ZipArchive(stream, ZipArchiveMode.Create, true))
@@ -234,7 +237,7 @@ namespace DmsServer
 
         static string RegisterPost(NameValueCollection q)
         {
-            if (!vehicles.Any(v => v.GetAttribute("id") == q["vehicle_id"]))
+            if (!vehicles.Any(v => v["id"] == q["vehicle_id"]))
             {
                 return "{\"isComplete\":false,\"errorMessage\":\"Unknown vehicle\"}";
             }
@@ -269,9 +272,9 @@ namespace DmsServer
             return doc.OuterXml;
         }
 
-        static string[] Images(XmlElement v)
+        static string[] Images(Dictionary<string, string> v)
         {
-            return v.GetAttribute("images").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            return v["images"].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
         static int Number(string text)
