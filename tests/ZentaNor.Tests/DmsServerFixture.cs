@@ -27,8 +27,11 @@ namespace ZentaNor.Tests
             listener.Stop();
             Domain = "127.0.0.1:" + port;
             StateDir = Path.Combine(Path.GetTempPath(), "dms-" + Guid.NewGuid().ToString("N"));
-            string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-                "../../../../../stubs/DmsServer/bin/Debug/net48/DmsServer.exe"));
+            string dir = AppDomain.CurrentDomain.BaseDirectory, exe;
+            while (!File.Exists(exe = Path.Combine(dir, "stubs/DmsServer/bin/Debug/net48/DmsServer.exe")))
+            {
+                dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+            }
             server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port + " \"" + StateDir + "\"")
             {
                 UseShellExecute = false,
