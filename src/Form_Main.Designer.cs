@@ -27,8 +27,6 @@ namespace ZentaNor
             this.postingOptionsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.proxiesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.postCheckedMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.closePostMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.stopPostingMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolsMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.taskBrowserMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.reportsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -120,9 +118,7 @@ namespace ZentaNor
             this.loadRegionsMenuItem,
             this.postingOptionsMenuItem,
             this.proxiesMenuItem,
-            this.postCheckedMenuItem,
-            this.closePostMenuItem,
-            this.stopPostingMenuItem});
+            this.postCheckedMenuItem});
             this.postingMenu.Name = "postingMenu";
             this.postingMenu.Text = "Posting";
             // 
@@ -149,18 +145,6 @@ namespace ZentaNor
             this.postCheckedMenuItem.Name = "postCheckedMenuItem";
             this.postCheckedMenuItem.Text = "Post checked";
             this.postCheckedMenuItem.Click += new System.EventHandler(this.postCheckedMenuItem_Click);
-            // 
-            // closePostMenuItem
-            // 
-            this.closePostMenuItem.Name = "closePostMenuItem";
-            this.closePostMenuItem.Text = "Close current post";
-            this.closePostMenuItem.Click += new System.EventHandler(this.closePostMenuItem_Click);
-            // 
-            // stopPostingMenuItem
-            // 
-            this.stopPostingMenuItem.Name = "stopPostingMenuItem";
-            this.stopPostingMenuItem.Text = "Stop posting";
-            this.stopPostingMenuItem.Click += new System.EventHandler(this.stopPostingMenuItem_Click);
             // 
             // toolsMenu
             // 
@@ -368,8 +352,6 @@ namespace ZentaNor
         private System.Windows.Forms.ToolStripMenuItem postingOptionsMenuItem;
         private System.Windows.Forms.ToolStripMenuItem proxiesMenuItem;
         private System.Windows.Forms.ToolStripMenuItem postCheckedMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem closePostMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem stopPostingMenuItem;
         private System.Windows.Forms.ToolStripMenuItem toolsMenu;
         private System.Windows.Forms.ToolStripMenuItem taskBrowserMenuItem;
         private System.Windows.Forms.ToolStripMenuItem reportsMenuItem;

@@ -267,30 +267,6 @@ namespace ZentaNor
             startPosting();
         }
 
-        private void closePostMenuItem_Click(object sender, EventArgs e)
-        {
-            closeCurrentPost();
-        }
-
-        private void stopPostingMenuItem_Click(object sender, EventArgs e)
-        {
-            postQueue.Clear();
-            closeCurrentPost();
-        }
-
-        /// <summary>
-        /// The open post's tab closes at once, and the next queued post starts.
-        /// </summary>
-        private void closeCurrentPost()
-        {
-            if (tabPageRegions.Count > 0)
-            {
-                UC_PostContainer_CefSharp container = (UC_PostContainer_CefSharp)tabPageRegions[0].Controls[0];
-                container.currentPostingProcess = PostingProcess.Close;
-                container.UpdateTabState();
-            }
-        }
-
         private void taskBrowserMenuItem_Click(object sender, EventArgs e)
         {
             TriggersBrowserForm.ShowForm();
