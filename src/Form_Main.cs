@@ -31,7 +31,7 @@ namespace ZentaNor
         public List<UF_TabPost> tabPageRegions = new List<UF_TabPost>();
 
         private string[] parameters = new string[] { };
-        private PostingAccounts postingAccounts = new PostingAccounts();
+        public PostingAccounts postingAccounts = new PostingAccounts();
         private McProxies mcProxies = new McProxies();
         private Queue<Tuple<Vehicle, PostingRegion>> postQueue = new Queue<Tuple<Vehicle, PostingRegion>>();
         private int postsStarted;
@@ -137,6 +137,7 @@ namespace ZentaNor
             loadInventory();
             postingAccounts = new PostingAccounts();
             postingAccounts.LoadAccounts();
+            postingAccounts.Save();
             SetMessage("Posting accounts loaded: " + postingAccounts.Count);
             if (CLToolTasksConfig.MayBeStarted)
             {

@@ -6,7 +6,6 @@
  */
 using System;
 using System.ComponentModel;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using ZentaNor.App_Code;
 
@@ -14,7 +13,6 @@ namespace ZentaNor
 {
     public partial class Form_PriceUpdater : Form
     {
-        private PostingAccounts postingAccounts = new PostingAccounts();
         private PostsPricingParser parser;
 
         public Form_PriceUpdater()
@@ -24,14 +22,9 @@ namespace ZentaNor
 
         private void Form_PriceUpdater_Load(object sender, EventArgs e)
         {
-            Task.Factory.StartNew(() => postingAccounts.LoadAccounts()).ContinueWith(t =>
-            {
-                if (IsDisposed)
-                    return;
-                comboBoxAccount.Items.AddRange(postingAccounts.ToArray());
-                if (comboBoxAccount.Items.Count > 0)
-                    comboBoxAccount.SelectedIndex = 0;
-            }, TaskScheduler.FromCurrentSynchronizationContext());
+            comboBoxAccount.Items.AddRange(Program.MainForm.postingAccounts.ToArray());
+            if (comboBoxAccount.Items.Count > 0)
+                comboBoxAccount.SelectedIndex = 0;
         }
 
         private void SetStats(int current, int total, int opened, int fixedPosts)

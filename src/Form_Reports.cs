@@ -28,7 +28,6 @@ namespace ZentaNor
         private const int SignInTimeout = 30000;
 
         private ReportEmails reportEmails = new ReportEmails();
-        private PostingAccounts postingAccounts = new PostingAccounts();
         private PostingAccount reportAccount;
 
         public Form_Reports()
@@ -44,14 +43,9 @@ namespace ZentaNor
 
         private void Form_Reports_Load(object sender, EventArgs e)
         {
-            Task.Factory.StartNew(() => postingAccounts.LoadAccounts()).ContinueWith(t =>
-            {
-                if (IsDisposed)
-                    return;
-                comboBoxAccount.Items.AddRange(postingAccounts.ToArray());
-                if (comboBoxAccount.Items.Count > 0)
-                    comboBoxAccount.SelectedIndex = 0;
-            }, TaskScheduler.FromCurrentSynchronizationContext());
+            comboBoxAccount.Items.AddRange(Program.MainForm.postingAccounts.ToArray());
+            if (comboBoxAccount.Items.Count > 0)
+                comboBoxAccount.SelectedIndex = 0;
         }
 
         private void FillEmails()
