@@ -523,7 +523,7 @@ namespace ZentaNor
             listViewRegions.Items.Clear();
             foreach (PostingRegion region in postingRegions)
             {
-                listViewRegions.Items.Add(region.full_name);
+                listViewRegions.Items.Add(region.full_name).Checked = region.isChecked;
             }
         }
 
@@ -557,6 +557,8 @@ namespace ZentaNor
 
         private void listViewRegions_ItemChecked(object sender, ItemCheckedEventArgs e)
         {
+            postingRegions.GetRegionByFullName(e.Item.Text).isChecked = e.Item.Checked;
+            postingRegions.Save();
             TriggerForm.RefreshCheckedRegions();
         }
 

@@ -1,0 +1,288 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using ZentaNor.App_Code;
+
+namespace ZentaNor.Tests
+{
+    /// <summary>
+    /// Posting options, proxies, posting accounts and a post's bookkeeping, against the DMS stand-in.
+    /// </summary>
+    public class PostingTests : IClassFixture<DmsServerFixture>, IDisposable
+    {
+        readonly DmsServerFixture dms;
+        readonly Form_Main main = new Form_Main();
+
+        public PostingTests(DmsServerFixture dms)
+        {
+            this.dms = dms;
+            ApplicationSettings.Init();
+            main.formAuthorization = new Form_Authorization { mcProfile = dms.Profile() };
+            SetMainForm(main);
+        }
+
+        public void Dispose()
+        {
+            // RegisterPost uses System.Web, which under Mono leaves the appSettings empty here.
+            MailTests.UseTestAppConfig();
+            SetMainForm(null);
+            main.formAuthorization.Dispose();
+            main.Dispose();
+        }
+
+        internal static void SetMainForm(Form_Main form)
+        {
+            typeof(Program).GetField("formMain", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, form);
+        }
+
+        internal static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        internal static void Pump(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+            }
+        }
+
+        string DmsUrl(string method, string password = DmsServerFixture.Password)
+        {
+            return "http://" + dms.Domain + "/dms/exchange/api/craigslist/" + method + "/?domain=" + dms.Domain + "&login=dealer&pass=" + password;
+        }
+
+        [Fact]
+        public void PostingOptions_ChosenInTheForm_AreRestoredWithTheDmsTypeAndCategory()
+        {
+            File.Delete(ApplicationSettings.ApplicationPath_PostingOptions);
+            using (var form = new Form_PostingOptions())
+            {
+                form.Show();
+                var types = Field<ComboBox>(form, "comboBoxType");
+                var categories = Field<ComboBox>(form, "comboBoxCategory");
+                Pump(() => categories.Items.Count > 0);
+                Assert.Equal(new[] { "for sale by dealer", "for sale by owner" }, types.Items.Cast<object>().Select(x => x.ToString()));
+                types.SelectedIndex = 1;
+                categories.SelectedItem = categories.Items.Cast<KeyValueCollectionItem>().Single(x => x.key == "mcd");
+                Field<NumericUpDown>(form, "numericUpDownInterval").Value = 7;
+                Field<CheckBox>(form, "checkBoxShowMap").Checked = true;
+                Field<Button>(form, "buttonSave").PerformClick();
+            }
+            var options = new PostingOptions();
+            options.InitFromRestore();
+            Assert.Equal(new object[] { "fso", "mcd", "motorcycles/scooters - by dealer", 7, true },
+                new object[] { options.type, options.category, options.categoryName, options.interval, options.showMap });
+            using (var form = new Form_PostingOptions())
+            {
+                form.Show();
+                var categories = Field<ComboBox>(form, "comboBoxCategory");
+                Pump(() => categories.Items.Count > 0);
+                Assert.Equal("for sale by owner", Field<ComboBox>(form, "comboBoxType").Text);
+                Assert.Equal("motorcycles/scooters - by dealer", categories.Text);
+                Assert.Equal(7, Field<NumericUpDown>(form, "numericUpDownInterval").Value);
+            }
+        }
+
+        [Fact]
+        public void PostingOptions_SavedWithoutTheDmsLists_KeepTheSavedTypeAndCategory()
+        {
+            new PostingOptions { type = "fsd", category = "ctd", categoryName = "cars & trucks - by dealer" }.Save();
+            main.formAuthorization.mcProfile = null;
+            using (var form = new Form_PostingOptions())
+            {
+                form.Show();
+                Pump(() => Field<Label>(form, "labelStatus").Text != "");
+                Field<NumericUpDown>(form, "numericUpDownInterval").Value = 3;
+                Field<Button>(form, "buttonSave").PerformClick();
+            }
+            PostingOptions options = new PostingOptions().Restore();
+            Assert.Equal(new object[] { "fsd", "ctd", "cars & trucks - by dealer", 3 },
+                new object[] { options.type, options.category, options.categoryName, options.interval });
+        }
+
+        [Fact]
+        public void Proxies_RefuseADuplicate_AndNoticeChangesSinceTheCopy()
+        {
+            var proxies = new McProxies { new McProxy(true, "127.0.0.1", 3128, "user", "pw", "") };
+            proxies.SetTmp();
+            Assert.True(proxies.CheckOnExist(new McProxy(true, "127.0.0.1", 3128, "user", "pw", "")));
+            Assert.False(proxies.CheckOnExist(new McProxy(true, "127.0.0.1", 3129, "user", "pw", "")));
+            Assert.False(proxies.CheckUpdates());
+            proxies[0].isChecked = false;
+            Assert.True(proxies.CheckUpdates());
+            proxies.SetTmp();
+            proxies.Add(new McProxy(true, "127.0.0.1", 3129, "", "", ""));
+            Assert.True(proxies.CheckUpdates());
+        }
+
+        [Fact]
+        public void Proxies_SavedAndRestored_GiveOnlyTheCheckedOnesForPosting()
+        {
+            var proxies = new McProxies { new McProxy(false, "127.0.0.1", 3128, "", "", ""), new McProxy(true, "127.0.0.1", 8080, "user", "pw", "ok") };
+            Assert.True(proxies.SaveInXML());
+            McProxies restored = new McProxies().RestoreFromXML();
+            Assert.Equal(new[] { "False 127.0.0.1:3128  ", "True 127.0.0.1:8080 user pw" },
+                restored.Select(p => p.isChecked + " " + p.ip_address + ":" + p.port + " " + p.login + " " + p.passwd));
+            Assert.Equal(8080, restored.GetAllCheckedItem().Single().port);
+        }
+
+        [Fact]
+        public void Accounts_LoadedFromTheDms_AreSavedBesideTheRegions()
+        {
+            File.Delete(ApplicationSettings.ApplicationPath_Accounts);
+            File.Delete(ApplicationSettings.ApplicationPath_Regions);
+            var accounts = new PostingAccounts();
+            accounts.LoadAccounts();
+            Assert.Equal(new[] { "ads1@bayviewmotors.example", "bayview.trucks" }, accounts.Select(a => a.cl_login));
+            var regions = new PostingRegions();
+            Assert.True(regions.LoadRegions(DmsUrl("regions")));
+            // Saving the regions after the accounts, and the accounts after the regions, must keep both.
+            Assert.True(regions.Save());
+            Assert.True(accounts.Save());
+            Assert.True(regions.Save());
+            Assert.Equal(accounts.Select(a => a.email + " " + a.status), new PostingAccounts().Restore().Select(a => a.email + " " + a.status));
+            Assert.Equal(regions.Select(r => r.full_name), new PostingRegions().Restore().Select(r => r.full_name));
+        }
+
+        [Theory]
+        [InlineData(DmsServerFixture.Password, true)]
+        [InlineData("wrong", false)]
+        public void GetAccount_ForAVehicle_IsADmsAccountOrEmptyWhenRefused(string password, bool found)
+        {
+            main.formAuthorization.mcProfile = dms.Profile(password);
+            PostingAccount account = PostingAccount.GetAccount("1001");
+            Assert.Equal(found, account.id != "");
+            if (found)
+            {
+                Assert.Equal("ads" + account.id + "@bayviewmotors.example", account.email);
+                Assert.Equal("clpass" + account.id, account.cl_pass);
+            }
+        }
+
+        static PostingHistory History(string vehicleId, string postId)
+        {
+            var info = new PostingInfo { postingID = postId, viewURL = "https://sfbay.craigslist.org/ctd/d/" + postId + ".html" };
+            return new PostingHistory("2017 Toyota Tacoma SR5", "Bayview Motors", "1", vehicleId, "ads1@bayviewmotors.example", "sfbay",
+                "SF bay area - san francisco", "Standard", "127.0.0.1", "cars & trucks - by dealer", "n/a", "", info);
+        }
+
+        [Fact]
+        public void RegisterPost_IsKeptByTheDms_AndFoundByGetStatistics()
+        {
+            string postId = "79" + (DateTime.Now.Ticks % 100000000).ToString("00000000");
+            Assert.True(History("1001", postId).RegisterPost(dms.Domain, "dealer", "secret").Result);
+            PostingHistory stat = PostingHistory.GetStatistics(dms.Profile(), new List<ReportItem> { new ReportItem { post_id = postId } }).Single();
+            Assert.Equal("1001", stat.vehicleID);
+            Assert.Equal(postId, stat.clPostID);
+            Assert.Equal("0", stat.Clicks);
+        }
+
+        [Theory]
+        [InlineData("999999", "secret", "Unknown vehicle")]
+        [InlineData("1001", "wrong", "Authorization failure")]
+        public void RegisterPost_Refused_GivesFalseWithTheDmsError(string vehicleId, string password, string error)
+        {
+            PostingHistory.PostRegistrationResult result = History(vehicleId, "7912345678").RegisterPost(dms.Domain, "dealer", password);
+            Assert.False(result.Result);
+            Assert.Equal(error, result.Error);
+        }
+
+        [Fact]
+        public void CCInfo_IsReadFromTheDms_AndNullWhenRefused()
+        {
+            PostingCCInfo card = PostingCCInfo.LoadCCInfo(dms.Domain, "dealer", "secret", "1001");
+            Assert.Equal(new[] { "4111111111111111", "123", "12", "2030", "Dana Whitfield", "94124" },
+                new[] { card.cardNumber, card.cvNumber, card.expMonth, card.expYear, card.contactName, card.cardPostal });
+            Assert.Null(PostingCCInfo.LoadCCInfo(dms.Domain, "dealer", "wrong", "1001"));
+        }
+
+        [Fact]
+        public void ImagePack_OfTheVehicle_ReplacesTheImagesToUpload()
+        {
+            PostingProfile p = dms.Profile();
+            // As UC_PostContainer_CefSharp builds it.
+            string url = "http://" + DnsNameResolver.GetBalancerFreeDomain(p.sDomen) + "/dms/exchange/api/craigslist/vehicleimagepack?" +
+                "&login=" + p.sUser + "&domain=" + p.sDomen + "&pass=" + p.sPass + "&vehicle_id=";
+            ImageProcessing.DownloadImagePack(url + "1002");
+            Assert.Equal(new[] { "01.jpg", "02.jpg" }, ImageProcessing.GetImagesToUpload().Select(Path.GetFileName));
+            Assert.Equal("02.jpg", Path.GetFileName(ImageProcessing.GetImageToUpload(1)));
+            Assert.Null(ImageProcessing.GetImageToUpload(-1));
+            Assert.Null(ImageProcessing.GetImageToUpload(2));
+            ImageProcessing.DownloadImagePack(url + "1001");
+            Assert.Equal(new[] { "01.jpg" }, ImageProcessing.GetImagesToUpload().Select(Path.GetFileName));
+        }
+
+        static string AccountRow(string id, string title, DateTime posted)
+        {
+            return "<tr><td class='status'><small class='gc'>Active</small></td>" +
+                "<td class='title'><a href='https://sfbay.craigslist.org/ctd/d/" + id + ".html'>" + title + " - &#x0024;9500</a></td>" +
+                "<td class='dates posteddate'>" + posted.ToString("dd MMM yyyy HH:mm", CultureInfo.GetCultureInfo("en-US")) + ", renewed -</td>" +
+                "<td class='postingID'>" + id + "</td>" +
+                "<td class='buttons Z'><form action='https://post.craigslist.org/manage/" + id + "' method='get'><button>manage</button></form></td></tr>";
+        }
+
+        [Fact]
+        public void PostIdDetection_OnTheAccountPage_TakesTheNewestRowOfTheVehicle()
+        {
+            DateTime now = DateTime.Now;
+            string page = "<html><body><table class='accthp_postings'><tr><th>status</th><th>title</th></tr>" +
+                AccountRow("7000000001", "2017 Toyota Tacoma SR5", now.AddHours(-3)) +
+                AccountRow("7000000002", "2017 Toyota Tacoma", now.AddMinutes(-5)) +
+                AccountRow("7000000003", "2019 Honda Civic", now.AddMinutes(-1)) +
+                "</table></body></html>";
+            var rows = PostIdDetectionHelper.getTrCollection(page);
+            Assert.Equal(3, rows.Count);
+            PostIdDetectionHelper.MaxDateTrWithDate newest = PostIdDetectionHelper.getMaxDateTr(rows, "2017 Toyota Tacoma SR5 4WD");
+            Assert.True(newest.DateIsValid());
+            Assert.Equal(new[] { "7000000002", "https://sfbay.craigslist.org/ctd/d/7000000002.html", "https://post.craigslist.org/manage/7000000002" },
+                new[] { PostIdDetectionHelper.GetPostId(newest.Node), PostIdDetectionHelper.GetViewUrl(newest.Node), PostIdDetectionHelper.GetManageUrl(newest.Node) });
+            Assert.True(PostIdDetectionHelper.DidIdNotPresented("7000000002"));
+            Assert.Null(PostIdDetectionHelper.getMaxDateTr(rows, "2020 Ford Focus").Node);
+        }
+
+        [Theory]
+        [InlineData("<ul class='ul'><li>View your post at <a href='https://sfbay.craigslist.org/ctd/d/7012345678.html'>here</a></li>" +
+            "<li>Manage your post <a href='https://post.craigslist.org/manage/x'>here</a></li></ul>", "7012345678", "https://sfbay.craigslist.org/ctd/d/7012345678.html")]
+        [InlineData("<table id='postingInvoice'><tr><td>PostingID 7098765432: cars and trucks</td><td>$5.00</td></tr></table>", "7098765432", "")]
+        public void PostIdDetection_OnTheConfirmationPage_ReadsThePostId(string body, string id, string viewUrl)
+        {
+            PostingInfo info = PostIdDetectionHelper.getInfo("<html><body><h2>Thanks for posting with us</h2>" + body + "</body></html>");
+            Assert.Equal(new[] { id, viewUrl, "https://post.craigslist.org/manage/" + id }, new[] { info.postingID, info.viewURL, info.manageURL });
+        }
+
+        [Theory]
+        [InlineData("Your card was charged. Payment Id: 20240305123 Thanks for posting with us", "20240305123")]
+        [InlineData("Payment Id: 123 Thanks for posting with us", "n/a")]
+        public void PaymentId_IsTheNumberAfterPaymentIdOrNa(string body, string expected)
+        {
+            Assert.Equal(expected, PostIdDetectionHelper.getPaymentId(body));
+        }
+
+        [Fact]
+        public void PostTab_SetToClose_IsClosed()
+        {
+            using (var tabs = new TabControl())
+            {
+                // As Form_Main.postNext opens a post's tab.
+                var tab = new UF_TabPost();
+                var container = new UC_PostContainer_CefSharp(tab, new PostingRegion(), new PostingAccount(), new Vehicle { id = "1001" }, new McProxy());
+                container.Dock = DockStyle.Fill;
+                tab.Controls.Add(container);
+                tabs.TabPages.Add(tab);
+                container.currentPostingProcess = PostingProcess.Close;
+                container.UpdateTabState();
+                Assert.True(tab.IsDisposed);
+                Assert.True(container.IsDisposed);
+                Assert.Empty(tabs.TabPages);
+            }
+        }
+    }
+}

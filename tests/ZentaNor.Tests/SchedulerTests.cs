@@ -1,0 +1,357 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Channels;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using ZentaNor.App_Code;
+using ZentaNor.Scheduler;
+using ZentaNor.Scheduler.Forms;
+using ZentaNor.Scheduler.Triggers;
+
+namespace ZentaNor.Tests
+{
+    /// <summary>
+    /// Scheduled tasks through the schtasks stand-in (SchtasksPath in the test App.config, records in
+    /// SCHTASKS_DIR), containers in the runner's Tasks folder, scheduled and second launches.
+    /// </summary>
+    public class SchedulerTests : IDisposable
+    {
+        const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+        readonly string schtasksDir = Path.Combine(Path.GetTempPath(), "schtasks-" + Guid.NewGuid().ToString("N"));
+        readonly List<string> containers = new List<string>();
+        Form_Main main;
+
+        public SchedulerTests()
+        {
+            MailTests.UseTestAppConfig();
+            ApplicationSettings.Init();
+            Environment.SetEnvironmentVariable("SCHTASKS_DIR", schtasksDir);
+            Program.schedulerOptions = new SchedulerOptions();
+        }
+
+        public void Dispose()
+        {
+            if (main != null)
+            {
+                main.TriggerForm.Dispose();
+                main.TriggersBrowserForm.Dispose();
+                main.Dispose();
+            }
+            typeof(Program).GetField("formMain", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(TasksBrowserController).GetField("currentId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Program.schedulerOptions = null;
+            CLToolTasksConfig.Container = new TaskPostsContainer();
+            CLToolTasksConfig.Domain = CLToolTasksConfig.Login = CLToolTasksConfig.Password = CLToolTasksConfig.Master = null;
+            CLToolTasksConfig.MayBeLogged = CLToolTasksConfig.MayBeStarted = false;
+            containers.ForEach(x => File.Delete(ContainersFilesHelper.GetContainerFile(x)));
+            if (Directory.Exists(schtasksDir))
+            {
+                Directory.Delete(schtasksDir, true);
+            }
+            Environment.SetEnvironmentVariable("SCHTASKS_DIR", null);
+        }
+
+        /// <summary>
+        /// The task the stand-in recorded under name, or null.
+        /// </summary>
+        Dictionary<string, string> recorded(string name)
+        {
+            string file = Path.Combine(schtasksDir, name.Replace('\\', '_') + ".task");
+            return File.Exists(file) ? File.ReadAllLines(file).ToDictionary(x => x.Split('=')[0], x => x.Substring(x.IndexOf('=') + 1)) : null;
+        }
+
+        static T field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, Private).GetValue(owner);
+        }
+
+        void saveContainer(string name, string status, params string[] regions)
+        {
+            containers.Add(name);
+            ClToolTrigger trigger = new ClToolTrigger(new DateTime(2030, 1, 2, 3, 4, 0), "ONCE", new string[0]);
+            CLToolTasksInvoker.CreateContainer(name, false, false, "", false, "", false, true, false, false, name, trigger, trigger.Start,
+                "Once", new List<string>(), regions.ToList(), "4 3 2 1 *", 7, 0, DateTime.MinValue, DateTime.MinValue, "", status);
+        }
+
+        /// <summary>
+        /// The main window shown and logged in (no server needed), with one region checked if asked,
+        /// and the trigger form opened as the Scheduler menu opens it.
+        /// </summary>
+        Form_Triggers openTriggerForm(bool withRegion)
+        {
+            main = new Form_Main();
+            typeof(Program).GetField("formMain", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, main);
+            main.Show();
+            main.formAuthorization.mcProfile = new PostingProfile(DmsServerFixture.Login, DmsServerFixture.Password, "127.0.0.1:1", true);
+            if (withRegion)
+            {
+                field<ListView>(main, "listViewRegions").Items.Add("Test region").Checked = true;
+            }
+            main.ShowTriggerForm();
+            return main.TriggerForm;
+        }
+
+        /// <summary>
+        /// Runs action and closes the MessageBox it shows, if any; returns that box's text.
+        /// </summary>
+        static string messageShownBy(Action action)
+        {
+            string message = null;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm");
+                    if (box != null)
+                    {
+                        message = box.GetType().GetField("msgbox_text", Private)?.GetValue(box) as string ?? box.Text;
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return message;
+        }
+
+        [Fact]
+        public void TriggerFormDone_RegistersTaskAndContainer_BrowserListsIt_DeleteRemovesBoth()
+        {
+            Form_Triggers form = openTriggerForm(true);
+            int id = TasksBrowserController.CurrentId + 1;
+            containers.Add("SchedDone1");
+            field<TextBox>(form, "taskName").Text = "SchedDone1";
+            field<CheckBox>(form, "notPosted").Checked = true;
+            field<ComboBox>(form, "repeatCombobox").Text = "Daily";
+            field<MaskedTextBox>(form, "passBox").Text = "pc-pass";
+            Assert.Null(messageShownBy(() => form.GetType().GetMethod("button1_Click", Private).Invoke(form, new object[] { null, EventArgs.Empty })));
+
+            Dictionary<string, string> task = recorded("Tasks\\SchedDone1");
+            Assert.Equal("DAILY", task["Schedule"]);
+            Assert.Equal(Environment.UserName, task["User"]);
+            Assert.EndsWith("\" -login 127.0.0.1:1 dealer secret -container Tasks\\SchedDone1.xml", task["Command"]);
+            DataRow row = ((DataTable)main.TriggersBrowserForm.dataGridView1.DataSource).Rows.Cast<DataRow>().Single(x => (string)x["Name"] == "SchedDone1");
+            Assert.Equal(new object[] { id, "Daily", "Test region", "Waiting" }, new[] { row["Id"], row["Repeat"], row["Regions"], row["Status"] });
+            Assert.Equal(id, TasksBrowserController.CurrentId);
+            Assert.False(form.Visible);
+
+            TasksBrowserController.DeleteTask("SchedDone1");
+            Assert.Null(recorded("Tasks\\SchedDone1"));
+            Assert.False(File.Exists(ContainersFilesHelper.GetContainerFile("SchedDone1")));
+        }
+
+        [Theory]
+        [InlineData("SchedOk1", true, true, false, null)]
+        [InlineData("ab_12", true, true, false, "Task name length must be greater than 6 letters")]
+        [InlineData("SchedOk1", false, true, false, "You must check regions to post")]
+        [InlineData("SchedOk1", true, false, false, "You must check some vehicles to post")]
+        [InlineData("SchedOk1", true, true, true, "You must check owner from dropbox")]
+        public void TriggerForm_RefusesBadInputWithItsMessage(string name, bool region, bool notPosted, bool ownerFilter, string expected)
+        {
+            Form_Triggers form = openTriggerForm(region);
+            field<TextBox>(form, "taskName").Text = name;
+            field<CheckBox>(form, "notPosted").Checked = notPosted;
+            field<CheckBox>(form, "withOwner").Checked = ownerFilter;
+            bool valid = false;
+            Assert.Equal(expected, messageShownBy(() => valid = (bool)form.GetType().GetMethod("isValid", Private).Invoke(form, null)));
+            Assert.Equal(expected == null, valid);
+        }
+
+        [Fact]
+        public void ScheduledStart_OneTimeTaskArguments_LogInLoadContainerAndDeleteTheTask()
+        {
+            openTriggerForm(false);
+            saveContainer("SchedOnce1", "Started", "Region A");
+            ClToolTrigger trigger = new ClToolTrigger(new DateTime(2030, 1, 2, 3, 4, 0), "ONCE", new string[0]);
+            CLToolTasksInvoker.CreateTask("SchedOnce1", Environment.UserName, "pc-pass", "SchedOnce1", trigger);
+            Dictionary<string, string> task = recorded("Tasks\\SchedOnce1");
+            Assert.Equal(new[] { "ONCE", "03:04", "01/02/2030" }, new[] { task["Schedule"], task["StartTime"], task["StartDate"] });
+
+            string command = task["Command"];
+            string[] args = command.Substring(command.IndexOf("\" ") + 2).Split(' ').Concat(new[] { "-master", "m" }).ToArray();
+            Assert.Equal(new[] { "-login", "127.0.0.1:1", "dealer", "secret", "-container", "Tasks\\SchedOnce1.xml", "-delete", "-master", "m" }, args);
+            ParametersParser.Parse(args);
+            Assert.Equal(new[] { "127.0.0.1:1", "dealer", "secret", "m" },
+                new[] { CLToolTasksConfig.Domain, CLToolTasksConfig.Login, CLToolTasksConfig.Password, CLToolTasksConfig.Master });
+            Assert.True(CLToolTasksConfig.MayBeLogged && CLToolTasksConfig.MayBeStarted);
+            Assert.Equal("SchedOnce1", CLToolTasksConfig.Container.Name);
+            Assert.Equal(new[] { "Region A" }, CLToolTasksConfig.Container.CheckedRegions);
+            Assert.Equal("Waiting", CLToolTasksConfig.Container.Status);
+            Assert.Null(recorded("Tasks\\SchedOnce1"));
+        }
+
+        [Theory]
+        [InlineData("", true, true)]
+        [InlineData("-delete", false, true)]
+        [InlineData("-rescheduled", true, false)]
+        public void ScheduledStart_DeletesOnlyTheTaskItsFlagNames(string flag, bool taskKept, bool rescheduledKept)
+        {
+            saveContainer("SchedDel1", "Waiting");
+            ClToolTrigger trigger = new ClToolTrigger(new DateTime(2030, 1, 2, 3, 4, 0), "DAILY", new string[0]);
+            string output;
+            CLToolScheduler.Create("Tasks\\SchedDel1", "run", trigger, "", "", out output);
+            CLToolScheduler.Create("rescheduledTask", "run", trigger, "", "", out output);
+            ParametersParser.Parse(new[] { "-container", "Tasks\\SchedDel1.xml", flag });
+            Assert.Equal(taskKept, recorded("Tasks\\SchedDel1") != null);
+            Assert.Equal(rescheduledKept, recorded("rescheduledTask") != null);
+        }
+
+        [Fact]
+        public void SecondLaunch_HandsItsArgumentsToTheFirstInstance_WhichQueuesTheTask()
+        {
+            // A running ZentaNor would take this launch and end the test run: the probe throws instead.
+            Type ipcServer = Type.GetType("System.Runtime.Remoting.Channels.Ipc.IpcServerChannel, System.Runtime.Remoting, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089");
+            ((IChannelReceiver)Activator.CreateInstance(ipcServer, "probe", "ZentaNor")).StopListening(null);
+            saveContainer("SchedRunA", "Started");
+            CLToolTasksConfig.Container = ContainersFilesHelper.GetContainer("Tasks\\SchedRunA.xml");
+            CLToolTasksConfig.Container.Status = "Started";
+            var callback = (EventHandler<InstanceCallbackEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<InstanceCallbackEventArgs>),
+                typeof(Program).GetMethod("SecondInstanceCreationCallback", BindingFlags.NonPublic | BindingFlags.Static));
+            Assert.True(ApplicationInstanceManager.CreateSingleInstance("ZentaNor", callback));
+            try
+            {
+                string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZentaNor.exe");
+                var launch = new ProcessStartInfo("mono", "\"" + exe + "\" -login d l p -container \"Tasks\\SchedRunB.xml\"") { UseShellExecute = false };
+                using (Process second = Process.Start(launch))
+                {
+                    bool exited = second.WaitForExit(20000);
+                    if (!exited)
+                    {
+                        second.Kill();
+                    }
+                    Assert.True(exited && second.ExitCode == 0);
+                }
+                for (int i = 0; i < 100 && ContainersFilesHelper.GetContainer("Tasks\\SchedRunA.xml").NextTask != "SchedRunB"; i++)
+                {
+                    Thread.Sleep(100);
+                }
+                Assert.Equal("SchedRunB", ContainersFilesHelper.GetContainer("Tasks\\SchedRunA.xml").NextTask);
+                Assert.True(CLToolTasksConfig.MayBeStarted);
+            }
+            finally
+            {
+                ChannelServices.UnregisterChannel(ChannelServices.GetChannel("ZentaNor"));
+            }
+        }
+
+        [Fact]
+        public void Reschedule_RegistersOneTimeTaskAnHourAheadWithSameArgumentsOnceMarked()
+        {
+            DateTime expected = DateTime.Now.AddHours(1);
+            Assert.True(CLToolTasksInvoker.AutomaticallySmartReschedule(" -login d l p", "pc-pass"));
+            Dictionary<string, string> task = recorded("rescheduledTask");
+            Assert.Equal("ONCE", task["Schedule"]);
+            Assert.Equal(Environment.UserName, task["User"]);
+            DateTime start = DateTime.ParseExact(task["StartDate"] + " " + task["StartTime"], "MM/dd/yyyy HH:mm", CultureInfo.InvariantCulture);
+            Assert.InRange((start - expected).TotalMinutes, -1.5, 1.5);
+            Assert.EndsWith("\" -login d l p -rescheduled", task["Command"]);
+
+            // The rescheduled run reschedules again with its own arguments.
+            Assert.True(CLToolTasksInvoker.AutomaticallySmartReschedule(" -login d l p -rescheduled", "pc-pass"));
+            Assert.EndsWith("\" -login d l p -rescheduled", recorded("rescheduledTask")["Command"]);
+        }
+
+        [Fact]
+        public void SchedulerOptions_KeepsThePcPasswordEncrypted()
+        {
+            var options = new SchedulerOptions { PCPassword = "pc-Secret1" };
+            options.Save();
+            string file = File.ReadAllText(ApplicationSettings.ApplicationPath_SchedulerOptions);
+            Assert.DoesNotContain("pc-Secret1", file);
+            Assert.Contains("<EncryptedPCPassword>" + options.EncryptedPCPassword + "<", file);
+            var loaded = new SchedulerOptions();
+            loaded.Load();
+            Assert.Equal("pc-Secret1", loaded.PCPassword);
+        }
+
+        [Theory]
+        [InlineData("Once", true, "ONCE", "", "30 14 17 5 *")]
+        [InlineData("Daily", true, "DAILY", "", "30 14 * * *")]
+        [InlineData("Weekly", true, "WEEKLY", "MON,FRI", "30 14 * * MON,FRI")]
+        [InlineData("Monthly", true, "MONTHLY", "1,15", "30 14 1,15 * *")]
+        [InlineData("Weekly", false, null, null, "unchanged")]
+        [InlineData("Monthly", false, null, null, "unchanged")]
+        [InlineData("Hourly", true, null, null, "unchanged")]
+        public void BuildTrigger_ForEachRepeat(string repeat, bool daysPicked, string schedule, string days, string cron)
+        {
+            var picker = new Form_RepeatPicker();
+            if (daysPicked)
+            {
+                picker.WeekDays.AddRange(new[] { DayOfWeek.Monday, DayOfWeek.Friday });
+                picker.MonthDays.AddRange(new[] { 1, 15 });
+            }
+            DateTime start = new DateTime(2030, 5, 17, 14, 30, 0);
+            string cronRepeats = "unchanged";
+            ClToolTrigger trigger = TaskController.BuildTrigger(repeat, start, picker, ref cronRepeats);
+            picker.Dispose();
+            Assert.Equal(cron, cronRepeats);
+            Assert.Equal(schedule, trigger?.Schedule);
+            Assert.Equal(days, trigger == null ? null : string.Join(",", trigger.Days));
+            Assert.Equal(schedule == null ? (DateTime?)null : start, trigger?.Start);
+        }
+
+        [Fact]
+        public void GetDateTime_TakesDayOfOneAndHourAndMinuteOfOther()
+        {
+            Assert.Equal(new DateTime(2030, 5, 17, 14, 30, 0),
+                CLToolTasksInvoker.GetDateTime(new DateTime(2030, 5, 17, 3, 4, 5), new DateTime(2001, 1, 1, 14, 30, 59)));
+        }
+
+        [Theory]
+        [InlineData("", false, false, "", "", false, false, 99, 0, "1,2,3,4")]
+        [InlineData("3", false, false, "", "", false, false, 99, 0, "3")]
+        [InlineData("", true, false, "", "", false, false, 99, 0, "1,4")]
+        [InlineData("", false, true, "", "", false, false, 99, 0, "2")]
+        [InlineData("", false, false, "hot", "", false, false, 99, 0, "2,3")]
+        [InlineData("2", true, false, "", "", false, false, 99, 0, "1,2,4")]
+        [InlineData("", false, false, "", "ann", false, false, 99, 0, "1,3")]
+        [InlineData("", false, false, "", "", true, false, 99, 0, "2,3,4")]
+        [InlineData("", false, false, "", "", false, true, 99, 0, "1,3,4")]
+        [InlineData("", false, false, "", "", false, false, 2, 0, "1,2")]
+        [InlineData("", false, false, "", "", false, false, 99, 5, "3")]
+        [InlineData("", true, false, "", "bob", false, false, 99, 0, "4")]
+        public void CheckingVehicleInspector_EachFilter(string checkedIds, bool notPosted, bool old, string tag, string owner,
+            bool used, bool withImages, int limit, int postedInLastDays, string expected)
+        {
+            Func<int, string> daysAgo = d => DateTimeOffset.Now.AddDays(-d).ToUnixTimeSeconds().ToString();
+            var vehicles = new VehiclesList
+            {
+                new Vehicle { id = "1", last_posted = "", owner = "ann", condition = "New", pic_count = 3, tag = "" },
+                new Vehicle { id = "2", last_posted = daysAgo(40), owner = "bob", condition = "Used", pic_count = 0, tag = "hot" },
+                new Vehicle { id = "3", last_posted = daysAgo(2), owner = "ann", condition = "used ", pic_count = 5, tag = "hot" },
+                new Vehicle { id = "4", last_posted = "0", owner = "bob", condition = "Used", pic_count = 1, tag = "" }
+            };
+            DateTime start = postedInLastDays == 0 ? DateTime.MinValue : DateTime.Now.AddDays(-postedInLastDays);
+            DateTime end = postedInLastDays == 0 ? DateTime.MinValue : DateTime.Now;
+            List<string> ids = checkedIds.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            Assert.Equal(expected, string.Join(",", CheckingVehicleInspector.GetAllCheckingVehiclesIds(vehicles, ids, notPosted, old, tag, owner,
+                used, withImages, limit, start, end)));
+        }
+
+        [Fact]
+        public void Container_SavedAndLoadedBack_KeepsOnlyTheFiltersThatAreOn()
+        {
+            containers.Add("SchedTrip1");
+            ClToolTrigger trigger = new ClToolTrigger(new DateTime(2030, 5, 17, 14, 30, 0), "WEEKLY", new[] { "MON", "FRI" });
+            DateTime from = new DateTime(2030, 4, 1), to = new DateTime(2030, 4, 30);
+            CLToolTasksInvoker.CreateContainer("SchedTrip1", false, true, "ann", false, "hot", true, false, true, true, "SchedTrip1", trigger,
+                trigger.Start, "Weekly", new List<string> { "7" }, new List<string> { "Region A", "Region B" }, "30 14 * * MON,FRI", 12, 5,
+                from, to, "SchedNext", "Waiting");
+            TaskPostsContainer c = ContainersFilesHelper.GetContainer(ContainersFilesHelper.GetContainerPath("SchedTrip1"));
+            Assert.Equal(new object[] { 12, "SchedTrip1", "Weekly", "30 14 * * MON,FRI", "ann", "", 5, "SchedNext", "Waiting" },
+                new object[] { c.Id, c.TriggerName, c.Repeat, c.CronRepeats, c.Owner, c.Tag, c.Limit, c.NextTask, c.Status });
+            Assert.Equal(new[] { true, false, true, true, false }, new[] { c.WithImages, c.NotPosted, c.OldPosts, c.UsedVehicles, c.ManuallyChecked });
+            Assert.Empty(c.CheckedVehicles);
+            Assert.Equal(new[] { "Region A", "Region B" }, c.CheckedRegions);
+            Assert.Equal(new[] { trigger.Start, trigger.Start, from, to }, new[] { c.DateTime, c.Trigger.Start, c.PostedOnStart, c.PostedOnEnd });
+            Assert.Equal(new[] { "WEEKLY", "MON", "FRI" }, new[] { c.Trigger.Schedule }.Concat(c.Trigger.Days));
+        }
+    }
+}
