@@ -265,23 +265,57 @@ namespace ZentaNor.Tests
         {
             Assert.Equal(expected, PostIdDetectionHelper.getPaymentId(body));
         }
+    }
+
+    /// <summary>
+    /// Post checked, run from the main window as the user does.
+    /// </summary>
+    public class PostQueueTests : IClassFixture<DmsServerFixture>
+    {
+        readonly DmsServerFixture dms;
+
+        public PostQueueTests(DmsServerFixture dms)
+        {
+            this.dms = dms;
+        }
 
         [Fact]
-        public void PostTab_SetToClose_IsClosed()
+        public void PostChecked_OpensOneTabAPost_NextWhenClosed_AndBooksTheRowWhenDone()
         {
-            using (var tabs = new TabControl())
+            Form_Main main = Ui.OpenMain(dms);
+            try
             {
-                // As Form_Main.postNext opens a post's tab.
-                var tab = new UF_TabPost();
-                var container = new UC_PostContainer_CefSharp(tab, new PostingRegion(), new PostingAccount(), new Vehicle { id = "1001" }, new McProxy());
-                container.Dock = DockStyle.Fill;
-                tab.Controls.Add(container);
-                tabs.TabPages.Add(tab);
-                container.currentPostingProcess = PostingProcess.Close;
-                container.UpdateTabState();
-                Assert.True(tab.IsDisposed);
-                Assert.True(container.IsDisposed);
-                Assert.Empty(tabs.TabPages);
+                Ui.Call(main, "loadRegionsMenuItem_Click", null, EventArgs.Empty);
+                main.RegionCheck(0, true);
+                main.RegionCheck(1, true);
+                main.SetCheckedStatusOfVehicles(new List<string> { "1003" }, true);
+                Ui.Call(main, "postCheckedMenuItem_Click", null, EventArgs.Empty);
+
+                UF_TabPost first = main.tabPageRegions.Single();
+                Assert.Equal(main.GetCheckedRegionsList().First(), first.Text);
+                Assert.True(main.IsActualId("1003"));
+                int row = main.GetRowIndexByCarId("1003");
+                int ads = (int)main.GetNeedCell("Ads", row);
+                // The first post is done while the vehicle waits for the second region: its row keeps the check.
+                Ui.Call(first.Controls.OfType<UC_PostContainer_CefSharp>().Single(), "refreshRowInTable", "1003", "RAV4");
+                Assert.Equal(ads + 1, main.GetNeedCell("Ads", row));
+                Assert.IsType<DateTimeEx>(main.GetNeedCell("LastPosted", row));
+                Assert.Equal(true, main.GetNeedCell("Checked", row));
+
+                first.SetPostingProcess(PostingProcess.Close);
+                Assert.True(Ui.WaitFor(() => main.tabPageRegions.Count == 1 && main.tabPageRegions[0] != first));
+                UF_TabPost second = main.tabPageRegions[0];
+                Assert.Equal(main.GetCheckedRegionsList().Last(), second.Text);
+                Assert.False(main.IsActualId("1003"));
+                Ui.Call(second.Controls.OfType<UC_PostContainer_CefSharp>().Single(), "refreshRowInTable", "1003", "RAV4");
+                Assert.Equal(false, main.GetNeedCell("Checked", row));
+
+                second.SetPostingProcess(PostingProcess.Close);
+                Assert.True(Ui.WaitFor(() => main.tabPageRegions.Count == 0));
+            }
+            finally
+            {
+                Ui.Close(main);
             }
         }
     }
