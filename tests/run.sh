@@ -12,7 +12,7 @@ packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages:
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 log=$(mktemp)
 set +e
-MONO_IOMAP=all xvfb-run -a mono "$runner" tests/ZentaNor.Tests/bin/Debug/net48/ZentaNor.Tests.dll -parallel none 2>&1 | tee "$log"
+MONO_IOMAP=all timeout 1800 xvfb-run -a mono "$runner" tests/ZentaNor.Tests/bin/Debug/net48/ZentaNor.Tests.dll -parallel none 2>&1 | tee "$log"
 status=${PIPESTATUS[0]}
 set -e
 summary=$(grep -E "Total: [0-9]+" "$log" | tail -1)

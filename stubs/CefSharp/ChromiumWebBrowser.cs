@@ -62,6 +62,13 @@ namespace CefSharp.WinForms
             }
         }
 
+        // As on Windows, a disposed browser has no window to marshal to, so no call needs invoking;
+        // Mono's Control would still answer true and let Invoke throw.
+        public new bool InvokeRequired
+        {
+            get { return !IsDisposed && base.InvokeRequired; }
+        }
+
         public void SetZoomLevel(double zoomLevel)
         {
             this.zoomLevel = zoomLevel;

@@ -35,10 +35,12 @@ namespace ZentaNor.Tests
             server = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port + " \"" + StateDir + "\"")
             {
                 UseShellExecute = false,
-                RedirectStandardOutput = true
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
             });
             server.OutputDataReceived += (s, e) => { };
             server.BeginOutputReadLine();
+            server.BeginErrorReadLine();
             for (int i = 0; i < 100; i++)
             {
                 try
