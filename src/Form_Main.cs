@@ -1,6 +1,6 @@
 /*
- * The main window. On load it prepares the settings paths, restores the saved regions and posting
- * accounts, shows the grid columns from the saved grid options and reads the command line,
+ * The main window. On load it prepares the settings paths, restores the saved regions, proxies and
+ * posting accounts, shows the grid columns from the saved grid options and reads the command line,
  * which may log in and start a scheduled task ("container"). After a login the inventory and the
  * posting accounts come from the DMS. Posting queues one post for each checked vehicle in each
  * checked region and runs them one at a time, each in its own UF_TabPost tab; the next post
@@ -32,7 +32,7 @@ namespace ZentaNor
 
         private string[] parameters = new string[] { };
         public PostingAccounts postingAccounts = new PostingAccounts();
-        private McProxies mcProxies;
+        private McProxies mcProxies = new McProxies();
         private Queue<Tuple<Vehicle, PostingRegion>> postQueue = new Queue<Tuple<Vehicle, PostingRegion>>();
         private int postsStarted;
         /// <summary>
@@ -78,6 +78,7 @@ namespace ZentaNor
             try
             {
                 postingRegions = postingRegions.Restore();
+                mcProxies = new McProxies().RestoreFromXML();
                 postingAccounts = postingAccounts.Restore();
             }
             catch (Exception ex)
@@ -251,6 +252,7 @@ namespace ZentaNor
         private void proxiesMenuItem_Click(object sender, EventArgs e)
         {
             new Form_Proxies().ShowDialog();
+            mcProxies = new McProxies().RestoreFromXML();
         }
 
         private void postCheckedMenuItem_Click(object sender, EventArgs e)
@@ -306,7 +308,6 @@ namespace ZentaNor
                     postQueue.Enqueue(Tuple.Create(vehicle, region));
                 }
             }
-            mcProxies = new McProxies().RestoreFromXML();
             SetMessage("Posts queued: " + postQueue.Count);
             if (tabPageRegions.Count == 0)
             {

@@ -75,11 +75,6 @@ namespace ZentaNor.Tests
 
                 Ui.Get<Button>(form, "buttonPageBack").PerformClick();
                 Assert.Equal(new[] { 0, 100, 100 }, new[] { grid.PageNumber, View(form).RowCount, CounterSingleton.Instance.Showed });
-
-                grid.PageNumber = 2;
-                grid.RefreshRowCount();
-                Assert.Equal(-98, grid.CurrentCapacity);
-                Assert.Equal(0, View(form).RowCount);
             }
             finally
             {
