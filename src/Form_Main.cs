@@ -10,7 +10,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -145,13 +144,6 @@ namespace ZentaNor
             }
         }
 
-        private string dmsUrl(string method)
-        {
-            PostingProfile profile = formAuthorization.mcProfile;
-            return "http://" + profile.sDomen + "/dms/exchange/api/craigslist/" + method + "/?domain=" + WebUtility.UrlEncode(profile.sDomen)
-                + "&login=" + WebUtility.UrlEncode(profile.sUser) + "&pass=" + WebUtility.UrlEncode(profile.sPass);
-        }
-
         private bool requireLogin()
         {
             if (!isLoggedIn())
@@ -169,7 +161,7 @@ namespace ZentaNor
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
-                _vehiclesList = new VehiclesList(new WebClientEx().DownloadString(dmsUrl("vehiclelist")));
+                _vehiclesList = new VehiclesList(new WebClientEx().DownloadString(DomainPostingInfo.DmsUrl("vehiclelist", formAuthorization.mcProfile)));
             }
             catch (Exception ex)
             {
@@ -204,7 +196,7 @@ namespace ZentaNor
             PostingRegions regions = new PostingRegions();
             try
             {
-                if (!regions.LoadRegions(dmsUrl("regions")) || regions.Count == 0)
+                if (!regions.LoadRegions(DomainPostingInfo.DmsUrl("regions", formAuthorization.mcProfile)) || regions.Count == 0)
                 {
                     ErrorBox.ShowWarning("The DMS returned no regions.");
                     return;

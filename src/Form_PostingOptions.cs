@@ -34,9 +34,7 @@ namespace ZentaNor
             PostingProfile profile = Program.MainForm.formAuthorization.mcProfile;
             if (profile == null)
                 return null;
-            string url = "http://" + profile.sDomen + "/dms/exchange/api/craigslist/" + name + "/?domain=" + profile.sDomen +
-                "&login=" + Uri.EscapeDataString(profile.sUser) + "&pass=" + Uri.EscapeDataString(profile.sPass);
-            return new HttpProtocol().GetRequest(url);
+            return new HttpProtocol().GetRequest(DomainPostingInfo.DmsUrl(name, profile));
         }
 
         private void Form_PostingOptions_Load(object sender, EventArgs e)

@@ -14,7 +14,10 @@ namespace ZentaNor.App_Code
         public string NotificationEmail;
         public int MounthlyLimit;
 
-        static string BuildUrl(string name, PostingProfile profile)
+        /// <summary>
+        /// The address of a DMS call for the dealer of the profile.
+        /// </summary>
+        internal static string DmsUrl(string name, PostingProfile profile)
         {
             return @"http://" + profile.sDomen + @"/dms/exchange/api/craigslist/" + name + @"/?domain=" + profile.sDomen +
                 @"&login=" + HttpUtility.UrlEncode(profile.sUser) + @"&pass=" + HttpUtility.UrlEncode(profile.sPass);
@@ -25,7 +28,7 @@ namespace ZentaNor.App_Code
         /// </summary>
         public static DomainPostingInfo LoadDomainPostingInfo(PostingProfile profile)
         {
-            XmlNode node = Request(BuildUrl("getdomaininfo", profile));
+            XmlNode node = Request(DmsUrl("getdomaininfo", profile));
             if (node == null)
             {
                 return null;
@@ -38,7 +41,7 @@ namespace ZentaNor.App_Code
 
         public static void SendDomainPostingInfo(PostingProfile profile)
         {
-            string url = BuildUrl("setdomaininfo", profile) + @"&notification_email=" + HttpUtility.UrlEncode(profile.Email) +
+            string url = DmsUrl("setdomaininfo", profile) + @"&notification_email=" + HttpUtility.UrlEncode(profile.Email) +
                 @"&monthly_limit=" + profile.MonthlyLimit;
             if (Request(url) == null)
             {
