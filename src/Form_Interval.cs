@@ -39,7 +39,7 @@ namespace ZentaNor
                 DialogResult = DialogResult.OK;
                 return;
             }
-            labelLeft.Text = "Next post in " + left.ToString(@"mm\:ss");
+            labelLeft.Text = "Next post in " + left.ToString(@"hh\:mm\:ss");
             progressBarWait.Value = progressBarWait.Maximum - (int)Math.Ceiling(left.TotalSeconds);
         }
 

@@ -134,9 +134,13 @@ namespace ZentaNor
             statusLabelUser.Text = "Logged in: " + profile.sUser + " @ " + profile.sDomen;
             SetMessage("Logged in as " + profile.sUser + " @ " + profile.sDomen);
             loadInventory();
-            postingAccounts = new PostingAccounts();
-            postingAccounts.LoadAccounts();
-            postingAccounts.Save();
+            PostingAccounts accounts = new PostingAccounts();
+            accounts.LoadAccounts();
+            if (accounts.Count > 0)
+            {
+                postingAccounts = accounts;
+                postingAccounts.Save();
+            }
             SetMessage("Posting accounts loaded: " + postingAccounts.Count);
             if (CLToolTasksConfig.MayBeStarted)
             {
@@ -173,9 +177,7 @@ namespace ZentaNor
             {
                 Cursor.Current = Cursors.Default;
             }
-            grid.PageNumber = 0;
-            grid.UpdateGridData(_vehiclesList);
-            showPageNumber();
+            ShowVehicles(_vehiclesList);
             SetMessage("Inventory loaded: " + _vehiclesList.Count + " vehicles");
         }
 
@@ -224,9 +226,7 @@ namespace ZentaNor
             {
                 if (form.ShowDialog(this) == DialogResult.Yes)
                 {
-                    grid.PageNumber = 0;
-                    grid.UpdateGridData(_vehiclesList);
-                    showPageNumber();
+                    ShowVehicles(_vehiclesList);
                 }
             }
         }
@@ -349,20 +349,19 @@ namespace ZentaNor
         }
 
         /// <summary>
-        /// At the end of a container's queue the container is marked finished, and its next task,
-        /// if one was launched meanwhile, is started.
+        /// At the end of a container's queue the container is marked finished; at the end of any
+        /// queue a task launched meanwhile is started.
         /// </summary>
         private void postingFinished()
         {
             SetMessage("Posting finished.");
-            if (!containerRunning)
-            {
-                return;
-            }
-            containerRunning = false;
             TaskPostsContainer container = CLToolTasksConfig.Container;
-            container.Status = "Finished";
-            ContainersFilesHelper.SaveContainer(container.Name, container);
+            if (containerRunning)
+            {
+                containerRunning = false;
+                container.Status = "Finished";
+                ContainersFilesHelper.SaveContainer(container.Name, container);
+            }
             if (!string.IsNullOrEmpty(container.NextTask))
             {
                 StartTrigger();
@@ -370,7 +369,8 @@ namespace ZentaNor
         }
 
         /// <summary>
-        /// Starts CLToolTasksConfig.Container, or its next task when it has finished already. After
+        /// Starts CLToolTasksConfig.Container, or the task launched meanwhile when the container has
+        /// finished already or was never loaded (a launch during a posting of checked vehicles). After
         /// a fresh inventory load the grid is still filling on its own task, so the start waits (at
         /// most 30 s) for the rows first.
         /// </summary>
@@ -378,16 +378,25 @@ namespace ZentaNor
         {
             CLToolTasksConfig.MayBeStarted = false;
             TaskPostsContainer container = CLToolTasksConfig.Container;
-            if (container.Status == "Finished")
+            if ((container.Status == "Finished" || container.Name == null) && !string.IsNullOrEmpty(container.NextTask))
             {
-                if (string.IsNullOrEmpty(container.NextTask))
-                {
-                    return;
-                }
                 string nextTask = container.NextTask;
                 container.NextTask = string.Empty;
                 ContainersFilesHelper.SaveContainer(container.Name, container);
-                CLToolTasksConfig.Container = ContainersFilesHelper.GetContainer(ContainersFilesHelper.GetContainerPath(nextTask));
+                try
+                {
+                    CLToolTasksConfig.Container = ContainersFilesHelper.GetContainer(ContainersFilesHelper.GetContainerPath(nextTask));
+                }
+                catch (Exception ex)
+                {
+                    LogController.AddError(ex);
+                    SetMessage("Task " + nextTask + " can't be read.");
+                    return;
+                }
+            }
+            else if (container.Name == null)
+            {
+                return;
             }
             Task.Factory.StartNew(() =>
             {
@@ -473,6 +482,16 @@ namespace ZentaNor
             }
             statusLabelCounters.Text = "Loaded: " + CounterSingleton.Instance.Loaded + "   Shown: " + CounterSingleton.Instance.Showed
                 + "   Checked: " + CounterSingleton.Instance.UniqueVehicles;
+        }
+
+        /// <summary>
+        /// Fills the grid with the vehicles (the loaded ones, or a find's filter) from the first page.
+        /// </summary>
+        public void ShowVehicles(VehiclesList vehicles)
+        {
+            grid.PageNumber = 0;
+            grid.UpdateGridData(vehicles);
+            showPageNumber();
         }
 
         private void showPageNumber()

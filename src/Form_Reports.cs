@@ -151,7 +151,7 @@ namespace ZentaNor
 
         private void backgroundWorkerReport_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (IsDisposed)
+            if (!Visible)
                 return;
             buttonCreate.Enabled = true;
             var items = new List<ReportItem>();

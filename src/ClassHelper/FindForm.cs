@@ -53,8 +53,7 @@ namespace ZentaNor.ClassHelper
             {
                 var list = new VehiclesList();
                 list.AddRange(found);
-                grid.PageNumber = 0;
-                grid.UpdateGridData(list);
+                Program.MainForm.ShowVehicles(list);
                 filtered = true;
             }
         }
@@ -71,8 +70,7 @@ namespace ZentaNor.ClassHelper
 
             if (filtered)
             {
-                Program.MainForm.InventoryGrid.PageNumber = 0;
-                Program.MainForm.InventoryGrid.UpdateGridData(vehicles);
+                Program.MainForm.ShowVehicles(vehicles);
                 filtered = false;
             }
             else

@@ -50,7 +50,7 @@ namespace ZentaNor.Scheduler
             long stamp;
             if (long.TryParse(vehicle.last_posted, out stamp) && stamp > 0)
             {
-                return DateTimeOffset.FromUnixTimeSeconds(stamp).LocalDateTime;
+                return CommonFunctions.UnixTimeStampToDateTime(vehicle.last_posted).Value;
             }
             return null;
         }

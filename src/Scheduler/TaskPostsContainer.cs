@@ -43,7 +43,7 @@ namespace ZentaNor.Scheduler
         /// </summary>
         public string NextTask { get; set; }
         /// <summary>
-        /// "Waiting" until the posting starts, then "Started".
+        /// "Waiting" until the posting starts, then "Started", and "Finished" when its posts are done.
         /// </summary>
         public string Status { get; set; }
 

@@ -51,7 +51,7 @@ namespace ZentaNor.Scheduler
 
         public static void NewTask()
         {
-            Program.MainForm.TriggerForm.ShowForm();
+            Program.MainForm.ShowTriggerForm();
         }
 
         public static void EditTask(string name)

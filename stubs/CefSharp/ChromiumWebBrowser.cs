@@ -40,7 +40,6 @@ namespace CefSharp.WinForms
     {
         private readonly object eventsLock = new object();
         private string address;
-        private double zoomLevel;
         private bool browserCreated;
 
         public ChromiumWebBrowser(string address)
@@ -71,7 +70,7 @@ namespace CefSharp.WinForms
 
         public void SetZoomLevel(double zoomLevel)
         {
-            this.zoomLevel = zoomLevel;
+            // Nothing is drawn, so there is nothing to zoom.
         }
 
         public void Load(string url)

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using ZentaNor.App_Code;
+using ZentaNor.Scheduler;
 
 namespace ZentaNor.Tests
 {
@@ -315,6 +316,36 @@ namespace ZentaNor.Tests
             }
             finally
             {
+                Ui.Close(main);
+            }
+        }
+        [Fact]
+        public void TaskLaunchedDuringAPosting_StartsWhenItsQueueEnds()
+        {
+            Form_Main main = Ui.OpenMain(dms);
+            try
+            {
+                Ui.Call(main, "loadRegionsMenuItem_Click", null, EventArgs.Empty);
+                string region = main.postingRegions[2].full_name;
+                CLToolTasksInvoker.CreateContainer("PostQueueNext", true, false, "", false, "", false, false, false, false, "PostQueueNext", null,
+                    DateTime.Now, "Once", new List<string> { "1005" }, new List<string> { region }, "", 1, 0, DateTime.MinValue, DateTime.MinValue, "", "Waiting");
+                main.RegionCheck(0, true);
+                main.SetCheckedStatusOfVehicles(new List<string> { "1003" }, true);
+                Ui.Call(main, "postCheckedMenuItem_Click", null, EventArgs.Empty);
+                // As Program's callback queues a task launched while no task was loaded.
+                CLToolTasksConfig.Container = new TaskPostsContainer { NextTask = "PostQueueNext" };
+
+                main.tabPageRegions.Single().SetPostingProcess(PostingProcess.Close);
+                Assert.True(Ui.WaitFor(() => CLToolTasksConfig.Container.Status == "Started" && main.tabPageRegions.Count == 1));
+                Assert.Equal(new[] { region }, main.GetCheckedRegionsList());
+                Assert.Equal(new[] { "1005" }, main.GetCheckedCars().Select(x => x.id));
+                main.tabPageRegions.Single().SetPostingProcess(PostingProcess.Close);
+                Assert.True(Ui.WaitFor(() => ContainersFilesHelper.GetContainer(ContainersFilesHelper.GetContainerPath("PostQueueNext")).Status == "Finished"));
+            }
+            finally
+            {
+                File.Delete(ContainersFilesHelper.GetContainerFile("PostQueueNext"));
+                CLToolTasksConfig.Container = new TaskPostsContainer();
                 Ui.Close(main);
             }
         }
