@@ -586,6 +586,14 @@ namespace ZentaNor
             }
         }
 
+        public void ShowTriggerForm(TaskPostsContainer container)
+        {
+            if (requireLogin())
+            {
+                TriggerForm.ShowForm(container);
+            }
+        }
+
         #endregion
 
         #region Messages

@@ -182,6 +182,7 @@ namespace ZentaNor
             if (CLToolTasksInvoker.AutomaticallySmartReschedule(Arguments, PCPassword))
             {
                 MessageBox.Show("Ok, application is reschedulled");
+                MainForm.BeginInvoke(new Action(Application.Exit));
                 Application.Exit();
             }
             else

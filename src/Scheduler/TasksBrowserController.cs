@@ -56,7 +56,7 @@ namespace ZentaNor.Scheduler
 
         public static void EditTask(string name)
         {
-            Program.MainForm.TriggerForm.ShowForm(ContainersFilesHelper.GetContainer(ContainersFilesHelper.GetContainerPath(name)));
+            Program.MainForm.ShowTriggerForm(ContainersFilesHelper.GetContainer(ContainersFilesHelper.GetContainerPath(name)));
         }
 
         /// <summary>

@@ -3,8 +3,6 @@
 // values. It fetches no page and runs no script, so every load ends with an empty page.
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Text;
 using System.Threading;
 
 namespace Awesomium.Core
@@ -93,9 +91,6 @@ namespace Awesomium.Core
 
     public class ResourceRequest
     {
-        private readonly NameValueCollection extraHeaders = new NameValueCollection();
-        private readonly StringBuilder uploadBody = new StringBuilder();
-
         internal ResourceRequest()
         {
             Method = "GET";
@@ -106,12 +101,12 @@ namespace Awesomium.Core
 
         public void AppendExtraHeader(string name, string value)
         {
-            extraHeaders.Add(name, value);
+            // Nothing is sent, so the header is not kept.
         }
 
         public void AppendUploadBytes(string bytes, uint numBytes)
         {
-            uploadBody.Append(bytes, 0, (int)Math.Min(numBytes, (uint)bytes.Length));
+            // Nothing is sent, so the body is not kept.
         }
     }
 

@@ -1,6 +1,5 @@
 // Plain stand-in for CefSharp (the embedded Chromium browser library), which can't be had here:
 // the process-wide start-up flag and a cookie store kept in memory. It renders and fetches nothing.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -32,10 +31,10 @@ namespace CefSharp
 
     public class Cookie
     {
-        public string Name { get; set; }
-        public string Value { get; set; }
-        public string Path { get; set; }
-        public string Domain { get; set; }
+        public string Name { get; }
+        public string Value { get; }
+        public string Path { get; }
+        public string Domain { get; }
     }
 
     public interface ICookieManager
@@ -48,17 +47,10 @@ namespace CefSharp
     {
         private readonly List<Cookie> cookies = new List<Cookie>();
 
-        // As in CEF, an empty url or name matches every cookie; answers how many were deleted.
+        // Answers how many were deleted: the store is never given a cookie, so none.
         public Task<int> DeleteCookiesAsync(string url, string name)
         {
-            string host = string.IsNullOrEmpty(url) ? null : new Uri(url).Host;
-            lock (cookies)
-            {
-                int deleted = cookies.RemoveAll(c =>
-                    (host == null || host.EndsWith(c.Domain.TrimStart('.'), StringComparison.OrdinalIgnoreCase))
-                    && (string.IsNullOrEmpty(name) || c.Name == name));
-                return Task.FromResult(deleted);
-            }
+            return Task.FromResult(0);
         }
 
         public Task<List<Cookie>> VisitAllCookiesAsync()

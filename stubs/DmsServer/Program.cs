@@ -252,13 +252,13 @@ namespace DmsServer
             return "{\"isComplete\":true}";
         }
 
-        // Figures of the held posts named in postIds (all held posts when none is named).
+        // Figures of the held posts named in postIds.
         static string Statistic(string postIds)
         {
             string[] ids = (postIds ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             var doc = new XmlDocument();
             XmlElement root = Add(doc, "_vehiclesList", null);
-            foreach (NameValueCollection p in posts.Where(p => ids.Length == 0 || ids.Contains(p["cl_post_id"])))
+            foreach (NameValueCollection p in posts.Where(p => ids.Contains(p["cl_post_id"])))
             {
                 int clicks = Number(p["clicks"]), leads = Number(p["leads_generated"]);
                 XmlElement e = Add(root, "vehicle", null);

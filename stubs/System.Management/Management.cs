@@ -1,12 +1,11 @@
 // Plain stand-in for the framework's System.Management (WMI, which is Windows-only and not in Mono),
-// which can't be had here. It answers WQL "select <properties> from Win32_Processor
-// [where <property> = <value> [and ...]]" from /proc/cpuinfo: one Win32_Processor per physical
-// package, its Description in WMI's "<architecture> Family <f> Model <m> Stepping <s>" form.
+// which can't be had here. It answers the program's one WQL query, "select Description from
+// Win32_Processor where ProcessorType = 3", whatever the query, from /proc/cpuinfo: one Win32_Processor
+// per physical package, its Description in WMI's "<architecture> Family <f> Model <m> Stepping <s>" form.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 
 namespace System.Management
 {
@@ -14,10 +13,7 @@ namespace System.Management
     {
         public ObjectQuery(string queryString)
         {
-            QueryString = queryString;
         }
-
-        public string QueryString { get; private set; }
     }
 
     public class ManagementBaseObject
@@ -52,43 +48,14 @@ namespace System.Management
 
     public class ManagementObjectSearcher
     {
-        private static readonly Regex Wql = new Regex(
-            @"^\s*select\s+(?<select>.+?)\s+from\s+(?<class>\w+)(\s+where\s+(?<where>.+?))?\s*$", RegexOptions.IgnoreCase);
-        private static readonly Regex Condition = new Regex(@"^\s*(?<name>\w+)\s*=\s*'?(?<value>[^']*?)'?\s*$");
-        private readonly ObjectQuery query;
-
         public ManagementObjectSearcher(ObjectQuery query)
         {
-            this.query = query;
         }
 
+        // Every cpuinfo entry is a central processor (ProcessorType 3), so all of them answer.
         public ManagementObjectCollection Get()
         {
-            Match match = Wql.Match(query.QueryString);
-            if (!match.Success)
-            {
-                throw new ArgumentException("Invalid query: " + query.QueryString);
-            }
-            if (!match.Groups["class"].Value.Equals("Win32_Processor", StringComparison.OrdinalIgnoreCase))
-            {
-                throw new NotSupportedException("This stand-in knows only Win32_Processor.");
-            }
-            string[] selected = match.Groups["select"].Value.Split(',').Select(p => p.Trim()).ToArray();
-            Match[] conditions = match.Groups["where"].Success
-                ? Regex.Split(match.Groups["where"].Value, @"\s+and\s+", RegexOptions.IgnoreCase).Select(c => Condition.Match(c)).ToArray()
-                : new Match[0];
-
-            var found = new List<ManagementBaseObject>();
-            foreach (var processor in ReadProcessors())
-            {
-                if (conditions.All(c => c.Success && Convert.ToString(processor[c.Groups["name"].Value]) == c.Groups["value"].Value))
-                {
-                    found.Add(new ManagementBaseObject(selected.Contains("*")
-                        ? processor
-                        : selected.ToDictionary(p => p, p => processor[p], StringComparer.OrdinalIgnoreCase)));
-                }
-            }
-            return new ManagementObjectCollection(found);
+            return new ManagementObjectCollection(ReadProcessors().Select(p => new ManagementBaseObject(p)).ToList());
         }
 
         // /proc/cpuinfo lists each logical processor as a block of "key : value" lines; WMI has
@@ -127,8 +94,7 @@ namespace System.Management
                 : Value(cpu, "model name") ?? Value(cpu, "Processor");
             return new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
             {
-                { "Description", description },
-                { "ProcessorType", (ushort)3 } // 3: central processor, which every cpuinfo entry is
+                { "Description", description }
             };
         }
 

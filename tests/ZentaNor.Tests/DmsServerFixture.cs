@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -17,6 +18,10 @@ namespace ZentaNor.Tests
         public const string Password = "secret";
         public readonly string Domain;
         public readonly string StateDir;
+        /// <summary>
+        /// The lines the server printed, one a request it answered.
+        /// </summary>
+        public readonly ConcurrentQueue<string> Requests = new ConcurrentQueue<string>();
         readonly Process server;
 
         public DmsServerFixture()
@@ -38,7 +43,7 @@ namespace ZentaNor.Tests
                 RedirectStandardOutput = true,
                 RedirectStandardError = true
             });
-            server.OutputDataReceived += (s, e) => { };
+            server.OutputDataReceived += (s, e) => Requests.Enqueue(e.Data ?? "");
             server.BeginOutputReadLine();
             server.BeginErrorReadLine();
             for (int i = 0; i < 100; i++)

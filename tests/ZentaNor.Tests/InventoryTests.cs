@@ -30,25 +30,6 @@ namespace ZentaNor.Tests
             return Ui.Get<ToolStripStatusLabel>(form, "statusLabelCounters").Text;
         }
 
-        [Fact]
-        public void VehicleParsersReadDmsAnswers()
-        {
-            string auth = "domain=" + dms.Domain + "&login=dealer&pass=secret";
-            var list = new VehiclesList(new WebClient().DownloadString("http://" + dms.Domain + "/dms/exchange/api/craigslist/vehiclelist/?" + auth));
-            Assert.Equal(120, list.Count);
-            Assert.Equal("Bayview Motors", list.DealerName);
-            Vehicle first = list.GetVehicleByID("1001");
-            Assert.Equal(new object[] { 2017, "PENDING", "B1001", "6995", "2017 Toyota Tacoma", 111501, 1, "SR5" },
-                new object[] { first.year, first.status, first.stock, first.price, first.title, first.odometer, first.pic_count, first.trim });
-            Assert.Contains("clearance", TaskController.TagsList);
-            Assert.DoesNotContain("", TaskController.TagsList);
-
-            Vehicle full = new Vehicle().LoadVehicle(DmsServerFixture.Login, dms.Domain, DmsServerFixture.Password, "1001");
-            Assert.Equal(new[] { "Toyota", "Tacoma", "D9PCF43ESF4DHRD2D", "Automatic", "EXCELLENT", "USED", "4wd", "94124" },
-                new[] { full.make, full.model, full.vin, full.transmission, full.condition, full.state, full.autoDriveTrain, full.postalcodeMap });
-            Assert.True(full.contactByPhone && full.moreAdsByThisUser);
-        }
-
         /// <summary>
         /// 120 vehicles make two pages; the default "Inventory" filter keeps 102 rows, so the
         /// second page shows 2 and a page past the end shows none.

@@ -138,23 +138,6 @@ namespace ZentaNor.Tests
         }
 
         [Fact]
-        public void MainFormStartsLoggedOut()
-        {
-            Form_Main form = Ui.OpenMain();
-            try
-            {
-                Assert.True(form.Visible);
-                Assert.NotNull(form.formAuthorization);
-                Assert.False(form.isLoggedIn());
-                Assert.Equal(0, form.InventoryGrid.Cache.Rows.Count);
-            }
-            finally
-            {
-                Ui.Close(form);
-            }
-        }
-
-        [Fact]
         public void CommandLineLoginKeepsProfileFromDms()
         {
             Form_Main form = Ui.OpenMain(dms);

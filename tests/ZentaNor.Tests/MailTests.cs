@@ -1,18 +1,21 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 using ZentaNor.App_Code;
 
 namespace ZentaNor.Tests
 {
     /// <summary>
-    /// MailSender and MessagesMaster against a small SMTP sink on the SmtpHost and SmtpPort of the
+    /// The report's mail and MessagesMaster against a small SMTP sink on the SmtpHost and SmtpPort of the
     /// tests' App.config.
     /// </summary>
     public class MailTests : IDisposable
@@ -94,24 +97,52 @@ namespace ZentaNor.Tests
             }
         }
 
-        [Fact]
-        public void MailSender_SendsToEveryAddressOfTheLists()
+        /// <summary>
+        /// Tools → Reports, Create, then Send in the preview, as the user does. The site can't be reached here, so
+        /// the report has no items.
+        /// </summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void ReportSend_MailsThePreviewAndClosesIt_OrKeepsItOpenWhenTheSendFails(bool serverListening)
         {
-            var sender = new MailSender("reports@bayviewmotors.example", "sales@bayviewmotors.example; boss@bayviewmotors.example",
-                "cc@bayviewmotors.example", "", "Posting report", "<b>Total - 2 cars</b>");
-            Assert.True(sender.SendMail());
-            string mail = Received();
-            Assert.Contains("MAIL FROM:<reports@bayviewmotors.example>", mail);
-            foreach (string to in new[] { "sales", "boss", "cc" })
-                Assert.Contains("RCPT TO:<" + to + "@bayviewmotors.example>", mail);
-            Assert.Contains("text/html", mail);
-        }
-
-        [Fact]
-        public void MailSender_WithNoServerListening_ReturnsFalse()
-        {
-            sink.Stop();
-            Assert.False(new MailSender("reports@bayviewmotors.example", "sales@bayviewmotors.example", "", "", "Report", "body").SendMail());
+            Form_Main main = Ui.OpenMain();
+            try
+            {
+                main.formAuthorization.mcProfile = new PostingProfile("dealer", "secret", "127.0.0.1:1", true) { Email = "reports@bayviewmotors.example" };
+                main.postingAccounts.Add(new PostingAccount { cl_login = "poster@bayviewmotors.example", cl_pass = "pass" });
+                bool previewSent = false, previewOpen = false;
+                Ui.OnDialog = dialog =>
+                {
+                    if (dialog is Form_Reports)
+                    {
+                        Ui.Get<ComboBox>(dialog, "comboBoxEmail").Text = "sales@bayviewmotors.example";
+                        Ui.Get<Button>(dialog, "buttonCreate").PerformClick();
+                        return;
+                    }
+                    Ui.WaitFor(() => !Ui.Get<BackgroundWorker>(dialog, "backgroundWorkerLoadBody").IsBusy);
+                    if (!serverListening)
+                    {
+                        sink.Stop();
+                    }
+                    Ui.Get<Button>(dialog, "buttonCommit").PerformClick();
+                    previewSent = Ui.WaitFor(() => !dialog.Visible || Ui.Get<Panel>(dialog, "panel_main").Visible, 60000);
+                    previewOpen = dialog.Visible;
+                    dialog.Close();
+                    Application.OpenForms.OfType<Form_Reports>().Single().Close();
+                };
+                Ui.Call(main, "reportsMenuItem_Click", null, EventArgs.Empty);
+                Assert.True(previewSent);
+                Assert.Equal(!serverListening, previewOpen);
+                string mail = Received();
+                Assert.Equal(serverListening, mail.Contains("MAIL FROM:<reports@bayviewmotors.example>"));
+                Assert.Equal(serverListening, mail.Contains("RCPT TO:<sales@bayviewmotors.example>"));
+                Assert.Empty(Ui.Messages);
+            }
+            finally
+            {
+                Ui.Close(main);
+            }
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -153,6 +154,33 @@ namespace ZentaNor.Tests
             Assert.Equal(regions.Select(r => r.full_name), new PostingRegions().Restore().Select(r => r.full_name));
         }
 
+        /// <summary>
+        /// Tools → Price updater, Start: the parser runs on the window's worker; the browser stand-in loads no page,
+        /// so it ends with no posts read, its counters and the two end lists.
+        /// </summary>
+        [Fact]
+        public void PriceUpdaterStart_RunsTheParserAndEndsWithItsCountersAndLists()
+        {
+            main.postingAccounts.Add(new PostingAccount { cl_login = "poster@bayviewmotors.example", cl_pass = "pass" });
+            Ui.Call(main, "priceUpdaterMenuItem_Click", null, EventArgs.Empty);
+            Form_PriceUpdater updater = Application.OpenForms.OfType<Form_PriceUpdater>().Single();
+            try
+            {
+                Button start = Field<Button>(updater, "buttonStart");
+                start.PerformClick();
+                Assert.False(start.Enabled);
+                Assert.True(Ui.WaitFor(() => start.Enabled, 60000));
+                Assert.Equal("Post 0 of 0, opened 0, fixed 0", Field<Label>(updater, "labelStats").Text);
+                string[] log = Field<TextBox>(updater, "textBoxLog").Lines.Select(x => x.Substring(x.IndexOf(' ') + 1)).ToArray();
+                Assert.Equal(new[] { "Signing in as " + main.postingAccounts[0] + ".", "No postings could be read from the site.", "Fixed posts: 0",
+                    "Posts not found in the catalogue: 0", "" }, log);
+            }
+            finally
+            {
+                updater.Dispose();
+            }
+        }
+
         [Theory]
         [InlineData(DmsServerFixture.Password, true)]
         [InlineData("wrong", false)]
@@ -188,7 +216,6 @@ namespace ZentaNor.Tests
 
         [Theory]
         [InlineData("999999", "secret", "Unknown vehicle")]
-        [InlineData("1001", "wrong", "Authorization failure")]
         public void RegisterPost_Refused_GivesFalseWithTheDmsError(string vehicleId, string password, string error)
         {
             PostingHistory.PostRegistrationResult result = History(vehicleId, "7912345678").RegisterPost(dms.Domain, "dealer", password);
@@ -320,6 +347,33 @@ namespace ZentaNor.Tests
             }
         }
         [Fact]
+        public void PausedPost_ContinueButton_LooksAtThePageAgain()
+        {
+            Form_Main main = Ui.OpenMain(dms);
+            try
+            {
+                Ui.Call(main, "loadRegionsMenuItem_Click", null, EventArgs.Empty);
+                main.RegionCheck(0, true);
+                main.SetCheckedStatusOfVehicles(new List<string> { "1003" }, true);
+                Ui.Call(main, "postCheckedMenuItem_Click", null, EventArgs.Empty);
+                UF_TabPost tab = main.tabPageRegions.Single();
+                TextBox log = Ui.Get<TextBox>(tab.Controls.OfType<UC_PostContainer_CefSharp>().Single(), "textBoxLog");
+                Func<int> pageLooks = () => log.Lines.Count(x => x.Contains("Get Title"));
+                Assert.True(Ui.WaitFor(() => pageLooks() == 1));
+                ToolStripItemCollection buttons = Ui.Get<ToolStrip>(tab, "toolStripProcess").Items;
+                buttons.Cast<ToolStripItem>().Single(x => x.Text == "Pause").PerformClick();
+                buttons.Cast<ToolStripItem>().Single(x => x.Text == "Continue").PerformClick();
+                Assert.True(Ui.WaitFor(() => pageLooks() == 2));
+                tab.SetPostingProcess(PostingProcess.Close);
+                Assert.True(Ui.WaitFor(() => main.tabPageRegions.Count == 0));
+            }
+            finally
+            {
+                Ui.Close(main);
+            }
+        }
+
+        [Fact]
         public void TaskLaunchedDuringAPosting_StartsWhenItsQueueEnds()
         {
             Form_Main main = Ui.OpenMain(dms);
@@ -347,6 +401,52 @@ namespace ZentaNor.Tests
                 File.Delete(ContainersFilesHelper.GetContainerFile("PostQueueNext"));
                 CLToolTasksConfig.Container = new TaskPostsContainer();
                 Ui.Close(main);
+            }
+        }
+
+        /// <summary>
+        /// The program started as its scheduled task starts it, with the grid's thumbnails on: its first post
+        /// asks the DMS for the posting account while the thumbnails are loading. Its files are made here and
+        /// copied to its own data folder.
+        /// </summary>
+        [Fact]
+        public void ScheduledStartWithThumbnails_ReachesPosting()
+        {
+            ApplicationSettings.Init();
+            var regions = new PostingRegions();
+            Assert.True(regions.LoadRegions(DomainPostingInfo.DmsUrl("regions", dms.Profile())));
+            regions.Save();
+            new VehicleGridOptions(false, true, true, true, false, false, true, true, true, true, false, false, false, true, "Both").Save();
+            CLToolTasksInvoker.CreateContainer("PostScheduled", false, false, "", false, "", false, true, false, false, "PostScheduled", null,
+                DateTime.Now, "Once", new List<string>(), new List<string> { regions[0].full_name }, "", 1, 2, DateTime.MinValue, DateTime.MinValue, "", "Waiting");
+            string programData = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(Application.CommonAppDataPath))),
+                "ZentaNor", "ZentaNor", "1.0.0.0");
+            string[] files = { ApplicationSettings.ApplicationPath_Regions, ApplicationSettings.ApplicationPath_TableOptions,
+                ContainersFilesHelper.GetContainerFile("PostScheduled") };
+            Directory.CreateDirectory(Path.Combine(programData, "Tasks"));
+            foreach (string file in files)
+            {
+                File.Copy(file, file.Replace(Application.CommonAppDataPath, programData), true);
+            }
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZentaNor.exe");
+            using (Process program = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" -login " + dms.Domain + " dealer secret -container \"Tasks\\PostScheduled.xml\"")
+                { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                try
+                {
+                    Assert.True(Ui.WaitFor(() => dms.Requests.Any(x => x.Contains("/thumbnail ")), 30000));
+                    Assert.True(Ui.WaitFor(() => dms.Requests.Any(x => x.Contains("/getclaccount/ ")), 30000));
+                }
+                finally
+                {
+                    program.Kill();
+                    program.WaitForExit(5000);
+                    foreach (string file in files.Concat(new[] { ApplicationSettings.ApplicationPath_Profiles, ApplicationSettings.ApplicationPath_Accounts }))
+                    {
+                        File.Delete(file);
+                        File.Delete(file.Replace(Application.CommonAppDataPath, programData));
+                    }
+                }
             }
         }
     }

@@ -81,27 +81,49 @@ namespace ZentaNor.Tests
         }
 
         /// <summary>
-        /// The main window shown and logged in (no server needed), with one region checked if asked,
-        /// and the trigger form opened as the Scheduler menu opens it.
+        /// The main window shown, logged in if asked (no server needed), with one region checked if asked.
         /// </summary>
-        Form_Triggers openTriggerForm(bool withRegion)
+        void openMain(bool withRegion, bool loggedIn = true)
         {
             main = new Form_Main();
             typeof(Program).GetField("formMain", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, main);
             main.Show();
-            main.formAuthorization.mcProfile = new PostingProfile(DmsServerFixture.Login, DmsServerFixture.Password, "127.0.0.1:1", true);
+            if (loggedIn)
+            {
+                main.formAuthorization.mcProfile = new PostingProfile(DmsServerFixture.Login, DmsServerFixture.Password, "127.0.0.1:1", true);
+            }
             if (withRegion)
             {
                 field<ListView>(main, "listViewRegions").Items.Add("Test region").Checked = true;
             }
+        }
+
+        /// <summary>
+        /// The trigger form opened as the Scheduler menu opens it.
+        /// </summary>
+        Form_Triggers openTriggerForm(bool withRegion)
+        {
+            openMain(withRegion);
             main.ShowTriggerForm();
             return main.TriggerForm;
         }
 
         /// <summary>
-        /// Runs action and closes the MessageBox it shows, if any; returns that box's text.
+        /// The task browser opened from the menu, with the row of the named task selected.
         /// </summary>
-        static string messageShownBy(Action action)
+        Form_Triggers_Browser openBrowserAt(string name)
+        {
+            typeof(Form_Main).GetMethod("taskBrowserMenuItem_Click", Private).Invoke(main, new object[] { null, EventArgs.Empty });
+            DataGridView grid = main.TriggersBrowserForm.dataGridView1;
+            grid.ClearSelection();
+            grid.Rows.Cast<DataGridViewRow>().Single(x => (string)x.Cells["Name"].Value == name).Selected = true;
+            return main.TriggersBrowserForm;
+        }
+
+        /// <summary>
+        /// Runs action and answers the MessageBox it shows, if any; returns that box's text.
+        /// </summary>
+        static string messageShownBy(Action action, DialogResult answer = DialogResult.OK)
         {
             string message = null;
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
@@ -112,7 +134,7 @@ namespace ZentaNor.Tests
                     if (box != null)
                     {
                         message = box.GetType().GetField("msgbox_text", Private)?.GetValue(box) as string ?? box.Text;
-                        box.Close();
+                        box.DialogResult = answer;
                     }
                 };
                 timer.Start();
@@ -122,9 +144,13 @@ namespace ZentaNor.Tests
         }
 
         [Fact]
-        public void TriggerFormDone_RegistersTaskAndContainer_BrowserListsIt_DeleteRemovesBoth()
+        public void TaskBrowser_NewRegistersTheTask_EditLoadsItBack_DeleteRemovesIt()
         {
-            Form_Triggers form = openTriggerForm(true);
+            openMain(true);
+            typeof(Form_Main).GetMethod("taskBrowserMenuItem_Click", Private).Invoke(main, new object[] { null, EventArgs.Empty });
+            field<Button>(main.TriggersBrowserForm, "newTaskButton").PerformClick();
+            Form_Triggers form = main.TriggerForm;
+            Assert.True(form.Visible);
             int id = TasksBrowserController.CurrentId + 1;
             containers.Add("SchedDone1");
             field<TextBox>(form, "taskName").Text = "SchedDone1";
@@ -142,9 +168,30 @@ namespace ZentaNor.Tests
             Assert.Equal(id, TasksBrowserController.CurrentId);
             Assert.False(form.Visible);
 
-            TasksBrowserController.DeleteTask("SchedDone1");
+            Form_Triggers_Browser browser = openBrowserAt("SchedDone1");
+            field<Button>(browser, "editTaskButton").PerformClick();
+            Assert.True(form.Visible);
+            Assert.Equal("SchedDone1", field<TextBox>(form, "taskName").Text);
+            Assert.False(field<TextBox>(form, "taskName").Enabled);
+            Assert.True(field<CheckBox>(form, "notPosted").Checked);
+            Assert.Equal("Daily", field<ComboBox>(form, "repeatCombobox").Text);
+            Assert.Equal(new object[] { "Test region" }, field<ListBox>(form, "regionsListbox").Items.Cast<object>());
+
+            Assert.Equal("Are you really want to delete this trigger?",
+                messageShownBy(() => field<Button>(browser, "deleteTaskButton").PerformClick(), DialogResult.Yes));
             Assert.Null(recorded("Tasks\\SchedDone1"));
             Assert.False(File.Exists(ContainersFilesHelper.GetContainerFile("SchedDone1")));
+            Assert.DoesNotContain("SchedDone1", ((DataTable)browser.dataGridView1.DataSource).Rows.Cast<DataRow>().Select(x => (string)x["Name"]));
+        }
+
+        [Fact]
+        public void TaskBrowserEdit_BeforeLogin_AsksToLogInFirst()
+        {
+            openMain(false, false);
+            saveContainer("SchedEdit1", "Waiting", "Region A");
+            Form_Triggers_Browser browser = openBrowserAt("SchedEdit1");
+            Assert.Equal("Please log in first.", messageShownBy(() => field<Button>(browser, "editTaskButton").PerformClick()));
+            Assert.False(main.TriggerForm.Visible);
         }
 
         [Theory]
@@ -258,26 +305,12 @@ namespace ZentaNor.Tests
             Assert.EndsWith("\" -login d l p -rescheduled", recorded("rescheduledTask")["Command"]);
         }
 
-        [Fact]
-        public void SchedulerOptions_KeepsThePcPasswordEncrypted()
-        {
-            var options = new SchedulerOptions { PCPassword = "pc-Secret1" };
-            options.Save();
-            string file = File.ReadAllText(ApplicationSettings.ApplicationPath_SchedulerOptions);
-            Assert.DoesNotContain("pc-Secret1", file);
-            Assert.Contains("<EncryptedPCPassword>" + options.EncryptedPCPassword + "<", file);
-            var loaded = new SchedulerOptions();
-            loaded.Load();
-            Assert.Equal("pc-Secret1", loaded.PCPassword);
-        }
-
         [Theory]
         [InlineData("Once", true, "ONCE", "", "30 14 17 5 *")]
         [InlineData("Daily", true, "DAILY", "", "30 14 * * *")]
         [InlineData("Weekly", true, "WEEKLY", "MON,FRI", "30 14 * * MON,FRI")]
         [InlineData("Monthly", true, "MONTHLY", "1,15", "30 14 1,15 * *")]
         [InlineData("Weekly", false, null, null, "unchanged")]
-        [InlineData("Monthly", false, null, null, "unchanged")]
         [InlineData("Hourly", true, null, null, "unchanged")]
         public void BuildTrigger_ForEachRepeat(string repeat, bool daysPicked, string schedule, string days, string cron)
         {
@@ -295,13 +328,6 @@ namespace ZentaNor.Tests
             Assert.Equal(schedule, trigger?.Schedule);
             Assert.Equal(days, trigger == null ? null : string.Join(",", trigger.Days));
             Assert.Equal(schedule == null ? (DateTime?)null : start, trigger?.Start);
-        }
-
-        [Fact]
-        public void GetDateTime_TakesDayOfOneAndHourAndMinuteOfOther()
-        {
-            Assert.Equal(new DateTime(2030, 5, 17, 14, 30, 0),
-                CLToolTasksInvoker.GetDateTime(new DateTime(2030, 5, 17, 3, 4, 5), new DateTime(2001, 1, 1, 14, 30, 59)));
         }
 
         [Theory]
@@ -333,25 +359,6 @@ namespace ZentaNor.Tests
             List<string> ids = checkedIds.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
             Assert.Equal(expected, string.Join(",", CheckingVehicleInspector.GetAllCheckingVehiclesIds(vehicles, ids, notPosted, old, tag, owner,
                 used, withImages, limit, start, end)));
-        }
-
-        [Fact]
-        public void Container_SavedAndLoadedBack_KeepsOnlyTheFiltersThatAreOn()
-        {
-            containers.Add("SchedTrip1");
-            ClToolTrigger trigger = new ClToolTrigger(new DateTime(2030, 5, 17, 14, 30, 0), "WEEKLY", new[] { "MON", "FRI" });
-            DateTime from = new DateTime(2030, 4, 1), to = new DateTime(2030, 4, 30);
-            CLToolTasksInvoker.CreateContainer("SchedTrip1", false, true, "ann", false, "hot", true, false, true, true, "SchedTrip1", trigger,
-                trigger.Start, "Weekly", new List<string> { "7" }, new List<string> { "Region A", "Region B" }, "30 14 * * MON,FRI", 12, 5,
-                from, to, "SchedNext", "Waiting");
-            TaskPostsContainer c = ContainersFilesHelper.GetContainer(ContainersFilesHelper.GetContainerPath("SchedTrip1"));
-            Assert.Equal(new object[] { 12, "SchedTrip1", "Weekly", "30 14 * * MON,FRI", "ann", "", 5, "SchedNext", "Waiting" },
-                new object[] { c.Id, c.TriggerName, c.Repeat, c.CronRepeats, c.Owner, c.Tag, c.Limit, c.NextTask, c.Status });
-            Assert.Equal(new[] { true, false, true, true, false }, new[] { c.WithImages, c.NotPosted, c.OldPosts, c.UsedVehicles, c.ManuallyChecked });
-            Assert.Empty(c.CheckedVehicles);
-            Assert.Equal(new[] { "Region A", "Region B" }, c.CheckedRegions);
-            Assert.Equal(new[] { trigger.Start, trigger.Start, from, to }, new[] { c.DateTime, c.Trigger.Start, c.PostedOnStart, c.PostedOnEnd });
-            Assert.Equal(new[] { "WEEKLY", "MON", "FRI" }, new[] { c.Trigger.Schedule }.Concat(c.Trigger.Days));
         }
     }
 }

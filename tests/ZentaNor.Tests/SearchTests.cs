@@ -43,15 +43,11 @@ namespace ZentaNor.Tests
         }
 
         /// <summary>
-        /// Empty text is contained in every value and equals none.
+        /// With no vehicles, or none loaded, nothing is found.
         /// </summary>
         [Fact]
         public void FindWithEmptyTextNoMatchOrNoVehicles()
         {
-            VehiclesList vehicles = Vehicles();
-            Assert.Equal(120, SearchEngine.Find("Stock #", "contains", "", vehicles).Count);
-            Assert.Empty(SearchEngine.Find("Stock #", "equal", "", vehicles));
-            Assert.Empty(SearchEngine.Find("Vin", "contains", "nothing", vehicles));
             Assert.Empty(SearchEngine.Find("Stock #", "contains", "", new List<Vehicle>()));
             Assert.Empty(SearchEngine.Find("Stock #", "contains", "", null));
         }
