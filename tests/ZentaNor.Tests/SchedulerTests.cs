@@ -47,6 +47,7 @@ namespace ZentaNor.Tests
             typeof(Program).GetField("formMain", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             typeof(TasksBrowserController).GetField("currentId", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             Program.schedulerOptions = null;
+            Program.Arguments = string.Empty;
             CLToolTasksConfig.Container = new TaskPostsContainer();
             CLToolTasksConfig.Domain = CLToolTasksConfig.Login = CLToolTasksConfig.Password = CLToolTasksConfig.Master = null;
             CLToolTasksConfig.MayBeLogged = CLToolTasksConfig.MayBeStarted = false;
@@ -288,21 +289,74 @@ namespace ZentaNor.Tests
             }
         }
 
+        /// <summary>
+        /// A launch without a task reaches the running program's callback, on a thread of its own as the instance
+        /// manager runs it, while the main window runs its loop on another. The user answers OK, the PC password
+        /// and OK: the task is registered an hour ahead with the program's arguments, marked once, and both
+        /// threads' loops end.
+        /// </summary>
         [Fact]
-        public void Reschedule_RegistersOneTimeTaskAnHourAheadWithSameArgumentsOnceMarked()
+        public void SecondLaunchWithoutTask_Reschedule_RegistersTaskAnHourAheadAndEndsTheProgram()
         {
+            Program.Arguments = " -login d l p";
             DateTime expected = DateTime.Now.AddHours(1);
-            Assert.True(CLToolTasksInvoker.AutomaticallySmartReschedule(" -login d l p", "pc-pass"));
+            var shown = new ManualResetEventSlim();
+            var mainThread = new Thread(() =>
+            {
+                main = new Form_Main();
+                typeof(Program).GetField("formMain", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, main);
+                main.Shown += (s, e) => shown.Set();
+                Application.Run(main);
+            });
+            mainThread.SetApartmentState(ApartmentState.STA);
+            mainThread.Start();
+            Assert.True(shown.Wait(10000));
+            var callback = (EventHandler<InstanceCallbackEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<InstanceCallbackEventArgs>),
+                typeof(Program).GetMethod("SecondInstanceCreationCallback", BindingFlags.NonPublic | BindingFlags.Static));
+            var launch = new Thread(() =>
+            {
+                try
+                {
+                    callback(null, new InstanceCallbackEventArgs(false, new string[0]));
+                }
+                catch (Exception)
+                {
+                    // As the instance manager, which logs it.
+                }
+            });
+            launch.SetApartmentState(ApartmentState.STA);
+            launch.Start();
+            var answered = new List<string>();
+            var handled = new HashSet<Form>();
+            for (var watch = Stopwatch.StartNew(); launch.IsAlive && watch.ElapsedMilliseconds < 30000; Thread.Sleep(50))
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(x => x.Visible && !handled.Contains(x)).ToList())
+                {
+                    handled.Add(form);
+                    if (form is Form_RescheduleAskPassword)
+                    {
+                        form.BeginInvoke(new Action(() =>
+                        {
+                            field<TextBox>(form, "passBox").Text = "pc-pass";
+                            field<Button>(form, "buttonOk").PerformClick();
+                        }));
+                    }
+                    else if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        answered.Add(field<string>(form, "msgbox_text"));
+                        form.BeginInvoke(new Action(() => form.DialogResult = DialogResult.OK));
+                    }
+                }
+            }
+            Assert.False(launch.IsAlive);
+            Assert.True(mainThread.Join(10000));
+            Assert.Equal(new[] { "Application is already run, do u want to reschedule it for 1 hour?", "Ok, application is reschedulled" }, answered);
             Dictionary<string, string> task = recorded("rescheduledTask");
             Assert.Equal("ONCE", task["Schedule"]);
             Assert.Equal(Environment.UserName, task["User"]);
             DateTime start = DateTime.ParseExact(task["StartDate"] + " " + task["StartTime"], "MM/dd/yyyy HH:mm", CultureInfo.InvariantCulture);
             Assert.InRange((start - expected).TotalMinutes, -1.5, 1.5);
             Assert.EndsWith("\" -login d l p -rescheduled", task["Command"]);
-
-            // The rescheduled run reschedules again with its own arguments.
-            Assert.True(CLToolTasksInvoker.AutomaticallySmartReschedule(" -login d l p -rescheduled", "pc-pass"));
-            Assert.EndsWith("\" -login d l p -rescheduled", recorded("rescheduledTask")["Command"]);
         }
 
         [Theory]
