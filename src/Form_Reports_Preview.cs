@@ -123,7 +123,7 @@ namespace ZentaNor
                     http.GetRequest(pageLink);
                     // The caller HTML-encodes the returned URL before placing it in the href
                     // attribute.
-                    return (pageLink + "/search/?areaID=&subAreaID=&query=" + keyWord + "&catAbb=sss");
+                    return (pageLink + "/search/?areaID=&subAreaID=&query=" + WebUtility.UrlEncode(keyWord) + "&catAbb=sss");
                 }
             }
 
@@ -394,14 +394,17 @@ namespace ZentaNor
                     }
                 }
                 // Rendering happens after the link lookup so that resolved links appear in the
-                // preview.
-                this.webBrowser1.DocumentText = GetHtmlBody(GetMessageBody());
+                // preview, on the UI thread that owns the preview pane.
+                this.webBrowser1.Invoke(new Action(() => this.webBrowser1.DocumentText = GetHtmlBody(GetMessageBody())));
                 ProgressBarVisible(false);
             }
             else
             {
-                ErrorBox.ShowWarning("You are not previous loged in.");
-                Close();
+                this.Invoke(new Action(() =>
+                {
+                    ErrorBox.ShowWarning("You are not previous loged in.");
+                    Close();
+                }));
             }
 
         }
@@ -720,20 +723,20 @@ namespace ZentaNor
         #endregion
         /// <summary>
         /// Removes every selected item from the shared list, rebuilds the grid, then reruns the
-        /// load worker to refresh the statistics, links and preview. If the worker is busy, the
-        /// items are already gone but the preview is not refreshed.
+        /// load worker to refresh the statistics, links and preview. While the worker is busy with
+        /// the list, nothing is deleted and the user is asked to wait.
         /// </summary>
         private void buttonDelete_Click(object sender, EventArgs e)
         {
             if (dataGridView1.SelectedRows.Count > 0)
             {
-                foreach (DataGridViewRow row in dataGridView1.SelectedRows)
-                {
-                    DeleteItem(row.Cells["Post ID"].Value.ToString());
-                }
-                GetAllItemForDataGridView();
                 if (!backgroundWorkerLoadBody.IsBusy)
                 { 
+                    foreach (DataGridViewRow row in dataGridView1.SelectedRows)
+                    {
+                        DeleteItem(row.Cells["Post ID"].Value.ToString());
+                    }
+                    GetAllItemForDataGridView();
                     backgroundWorkerLoadBody.RunWorkerAsync();
                 }
                 else 

@@ -103,9 +103,9 @@ namespace ZentaNor
             int clArgsConfigPos = Array.IndexOf(args.CommandLineArgs, "-container");
             if (clArgsConfigPos > -1)
             {
-                // The task name is the second backslash-separated segment without ".xml", e.g.
-                // "configs\Task1.xml" gives "Task1".
-                name = args.CommandLineArgs[clArgsConfigPos + 1].Split('\\')[1].Replace(".xml", "");
+                // The task name is the last backslash-separated segment without ".xml", e.g.
+                // "configs\Task1.xml" and "Task1.xml" give "Task1".
+                name = args.CommandLineArgs[clArgsConfigPos + 1].Split('\\').Last().Replace(".xml", "");
                 // Launching the task that is already loaded queues nothing.
                 if (name == CLToolTasksConfig.Container.Name)
                 {
@@ -123,11 +123,10 @@ namespace ZentaNor
                 {
                     if (MainForm.tabPageRegions == null || MainForm.tabPageRegions.Count == 0)
                     {
-                        // No container loaded yet, so it is read from the path given in this
-                        // launch.
+                        // No container loaded yet, so the one of this launch's task is read.
                         if (CLToolTasksConfig.Container.Name == null)
                         {
-                            CLToolTasksConfig.Container = ContainersFilesHelper.GetContainer(args.CommandLineArgs[clArgsConfigPos + 1]);
+                            CLToolTasksConfig.Container = ContainersFilesHelper.GetContainer(ContainersFilesHelper.GetContainerPath(name));
                         }
                         CLToolTasksConfig.MayBeStarted = true;
 

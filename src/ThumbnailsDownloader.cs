@@ -26,10 +26,14 @@ namespace ZentaNor
                 var httpWebRequest = (HttpWebRequest) WebRequest.Create(vehicle.thumbnail);
                 httpWebRequest.Method = "GET";
                 response = (HttpWebResponse) httpWebRequest.GetResponse();
-                var bitmap = new Bitmap(response.GetResponseStream());
+                // The bitmap keeps its stream for its lifetime, so it gets a copy that outlives the response.
+                var image = new MemoryStream();
+                response.GetResponseStream().CopyTo(image);
+                var bitmap = new Bitmap(image);
                 // OnLoaded is raised with the vehicle as sender; on failure the error is logged
                 // and no event is raised.
                 if (OnLoaded != null) OnLoaded(vehicle, new VehicleThumbnailDownloadedEventArgs() {Vehicle = vehicle, Bitmap = bitmap});
+                else bitmap.Dispose();
             }
             catch (Exception exception)
             {

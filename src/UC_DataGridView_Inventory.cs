@@ -678,8 +678,8 @@ namespace ZentaNor
 
         /// <summary>
         /// Runs when a thumbnail finishes loading. It copies the image, resizes it to 80x50 and
-        /// stores it in the matching cache row. If the row index falls within the grid's row count,
-        /// it then asks the grid to redraw that cell on the UI thread. Any failure, including a
+        /// stores it in the matching cache row. If that row is on the current page, it then asks the
+        /// grid to redraw its cell on the UI thread. Any failure, including a
         /// load that produced no image, is logged and skipped.
         /// </summary>
         private void pictureBox_LoadCompleted(object sender, AsyncCompletedEventArgs e)
@@ -695,16 +695,18 @@ namespace ZentaNor
                 {
                     int columnId = imageColumn.Index;
                     Image bmp = ImageProcessing.ResizeImage(bmp2, new Size(80, 50));
+                    bmp2.Dispose();
                     RefreshCell("Image", rowId, bmp);
-                    // rowId is a cache position; rows beyond the grid's current row count are
-                    // updated in the cache only.
-                    if ((rowId > -1) && (rowId < dataGridView1.RowCount))
+                    // rowId is a cache position, shown on the current page at gridRow; rows off
+                    // that page are updated in the cache only.
+                    int gridRow = rowId - PageNumber * PageCapacity;
+                    if ((rowId > -1) && (gridRow > -1) && (gridRow < dataGridView1.RowCount))
                         {
                         dataGridView1.Invoke(new Action(() =>
                         {
                             try
                             {
-                                dataGridView1.UpdateCellValue(columnId, rowId);
+                                dataGridView1.UpdateCellValue(columnId, gridRow);
                             }
                             catch (Exception exception)
                             {

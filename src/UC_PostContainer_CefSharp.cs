@@ -187,6 +187,7 @@ namespace ZentaNor
                         (Parent as UF_TabPost).Dispose();
                     }
                 }
+                form_interval.Dispose();
 
 
             }
@@ -305,7 +306,8 @@ namespace ZentaNor
         private async void NextAction()
         {
             SetMessage("Next Action");
-            await Task.Delay(2000);
+            // Resumes off the UI thread, so NextActionSync always runs through Invoke, also after a call from the UI thread.
+            await Task.Delay(2000).ConfigureAwait(false);
             if (this.chromiumWebBrowser.InvokeRequired)
             {
                 this.chromiumWebBrowser.Invoke(new Action(() =>
@@ -450,7 +452,7 @@ namespace ZentaNor
             double result = 0;
             try
             {
-                result = Convert.ToDouble(str.Replace('.', ','));
+                result = Convert.ToDouble(str, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch (Exception ex)
             {
@@ -646,7 +648,7 @@ namespace ZentaNor
             OnAirDebugLogger.Println("load images");
             SetMessage("Getting vehicle images");
             String originalDomain = DnsNameResolver.GetBalancerFreeDomain(domain);
-            String parameters = "&login=" + login + "&domain=" + domain + "&pass=" + pass;
+            String parameters = "&login=" + WebUtility.UrlEncode(login) + "&domain=" + WebUtility.UrlEncode(domain) + "&pass=" + WebUtility.UrlEncode(pass);
             ImageProcessing.DownloadImagePack("http://" + originalDomain + "/dms/exchange/api/craigslist/vehicleimagepack?" + parameters + "&vehicle_id=" + currentVehicle.id);
             OnAirDebugLogger.Println("ok");
         }
@@ -1013,7 +1015,7 @@ namespace ZentaNor
                 var client = new RestClient(actioUrl);
                 var request = new RestRequest(Method.POST);
                 request.AddHeader("Cache-Control", "no-cache");
-                request.AddHeader("Referrer", referrer);
+                request.AddHeader("Referer", referrer);
                 request.AddHeader("Origin", "https://post.craigslist.org");
                 request.AddHeader("Host", "post.craigslist.org");
                 request.AddHeader("Cookie", cookies);
@@ -1383,16 +1385,16 @@ namespace ZentaNor
                 javascript = String.Format("document.getElementsByName('expYear')[0].value = '{0}'", ccInfo.expYear);
                 ExecuteJavascript(javascript);
 
-                javascript = String.Format("document.getElementsByName('cardFirstName')[0].value = '{0}'", ccInfo.cardFirstName.Replace("'", "&#39;"));
+                javascript = String.Format("document.getElementsByName('cardFirstName')[0].value = '{0}'", ccInfo.cardFirstName.Replace("'", "\\'"));
                 ExecuteJavascript(javascript);
 
-                javascript = String.Format("document.getElementsByName('cardLastName')[0].value = '{0}'", ccInfo.cardLastName.Replace("'", "&#39;"));
+                javascript = String.Format("document.getElementsByName('cardLastName')[0].value = '{0}'", ccInfo.cardLastName.Replace("'", "\\'"));
                 ExecuteJavascript(javascript);
 
-                javascript = String.Format("document.getElementsByName('cardAddress')[0].value = '{0}'", ccInfo.cardAddress.Replace("'", "&#39;"));
+                javascript = String.Format("document.getElementsByName('cardAddress')[0].value = '{0}'", ccInfo.cardAddress.Replace("'", "\\'"));
                 ExecuteJavascript(javascript);
 
-                javascript = String.Format("document.getElementsByName('cardCity')[0].value = '{0}'", ccInfo.cardCity.Replace("'", "&#39;"));
+                javascript = String.Format("document.getElementsByName('cardCity')[0].value = '{0}'", ccInfo.cardCity.Replace("'", "\\'"));
                 ExecuteJavascript(javascript);
 
                 javascript = String.Format("document.getElementsByName('cardPostal')[0].value = '{0}'", ccInfo.cardPostal);
@@ -1401,7 +1403,7 @@ namespace ZentaNor
                 javascript = String.Format("document.getElementsByName('cardState')[0].value = '{0}'", ccInfo.cardState);
                 ExecuteJavascript(javascript);
 
-                javascript = String.Format("document.getElementsByName('contactName')[0].value = '{0}'", ccInfo.contactName.Replace("'", "&#39;"));
+                javascript = String.Format("document.getElementsByName('contactName')[0].value = '{0}'", ccInfo.contactName.Replace("'", "\\'"));
                 ExecuteJavascript(javascript);
 
                 javascript = String.Format("document.getElementsByName('contactPhone')[0].value = '{0}'", ccInfo.contactPhone);

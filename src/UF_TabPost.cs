@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 
 namespace ZentaNor
@@ -27,12 +26,6 @@ namespace ZentaNor
         {
             UC_PostContainer_CefSharp container = Controls.OfType<UC_PostContainer_CefSharp>().First();
             container.currentPostingProcess = process;
-            // Continue goes on from a worker thread, as after the browser's load events; the others stay on the UI thread.
-            if (process == PostingProcess.Continue)
-            {
-                Task.Run(new Action(container.UpdateTabState));
-                return;
-            }
             container.UpdateTabState();
         }
 

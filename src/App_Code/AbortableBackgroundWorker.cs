@@ -20,6 +20,11 @@ namespace ZentaNor.App_Code
                 e.Cancel = true; //We must set Cancel property to true!
                 Thread.ResetAbort(); //Prevents ThreadAbortException propagation
             }
+            finally
+            {
+                // The pooled thread goes on to other work, which Abort must not reach.
+                workerThread = null;
+            }
         }
 
 

@@ -54,10 +54,11 @@ namespace ZentaNor.App_Code
             {
                 //try to open and read *error.log
                 Console.WriteLine("Test extentions");
+                // No error log yet (a first start) leaves nothing to read, and the extensions on.
                 if (!File.Exists(applicationErrorPath))
                 {
                     Console.WriteLine("not exists");
-                    throw new Exception("not exists");
+                    return;
                 }
                 using (FileStream f = File.OpenRead(applicationErrorPath))
                 {

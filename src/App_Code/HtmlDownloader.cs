@@ -43,7 +43,8 @@ namespace ZentaNor.App_Code
             var source = string.Empty;
             while (string.IsNullOrEmpty(source) || result == null)
             {
-                source = downloadSource(url);
+                // A failed download gives null, and is tried again as an empty page.
+                source = downloadSource(url) ?? string.Empty;
                 OnAirDebugLogger.Println("answer length: " + source.Length);
                 document.LoadHtml(source);
                 result = document.DocumentNode.SelectNodes("//label");
@@ -86,10 +87,11 @@ namespace ZentaNor.App_Code
                 {
                     webView.Source = new Uri(url);
                 }));
-                // Blocks until WebViewOnLoadingFrameComplete sets the event; as an AutoResetEvent,
-                // each Set releases one wait.
-                if (webView != null)
-                    _finishedLoading.WaitOne();
+                // Blocks until WebViewOnLoadingFrameComplete sets the event, or 30 s pass with
+                // nothing loaded, which counts as an empty page; as an AutoResetEvent, each Set
+                // releases one wait.
+                if (webView != null && !_finishedLoading.WaitOne(30000))
+                    html = string.Empty;
                 return html;
             }
             catch (Exception)
@@ -100,7 +102,8 @@ namespace ZentaNor.App_Code
             {
                 Program.MainForm.Invoke(new Action(() =>
                 {
-                    webView.Dispose();
+                    if (webView != null)
+                        webView.Dispose();
                 }));
                 GC.Collect();
                 GC.WaitForPendingFinalizers();

@@ -3,10 +3,11 @@
  * posting history and errors, plus a mail target for fatal errors, all under a per-day folder in
  * the user's application data. Rules are not final, so one event can reach several targets: Debug
  * and above goes to Activity.log, Error and above also to Exceptions.log, Fatal also by mail.
- * Callers log through Message, Exception and History. SetUser and History fill global diagnostics
- * context values that the mail subject and the history layout read.
+ * Callers log through Message, Exception and History. SetUser fills global diagnostics context
+ * values that the mail subject reads; History hands its values to the history layout with the entry.
  */
 using System;
+using System.Configuration;
 using System.IO;
 using NLog;
 using NLog.Config;
@@ -50,9 +51,9 @@ namespace ZentaNor.App_Code
             var target = new FileTarget
             {
                 FileName = _dir + _shortdate + "\\PostingHistory.log",
-                Layout = "[${time}]: success: ${gdc:successHistorySaving}; vehicleId: ${gdc:vehicleId};" +
-                                "${newline}postingId: ${gdc:postingId}; paymentId: ${gdc:paymentId};" +
-                                "${newline}manageUrl: ${gdc:manageUrl}; viewUrl: ${gdc:viewUrl};" +
+                Layout = "[${time}]: success: ${event-properties:successHistorySaving}; vehicleId: ${event-properties:vehicleId};" +
+                                "${newline}postingId: ${event-properties:postingId}; paymentId: ${event-properties:paymentId};" +
+                                "${newline}manageUrl: ${event-properties:manageUrl}; viewUrl: ${event-properties:viewUrl};" +
                                 "${newline}request: ${message} ${newline} ====================== ${newline} ",
                 Encoding = Encoding.UTF8
             };
@@ -92,7 +93,7 @@ namespace ZentaNor.App_Code
                         "<p>${exception:format=type,message,method:maxInnerExceptionLevel=5:innerFormat=shortType,message,method}}${newline}" +
                         "${exception:format=ToString,StackTrace}</p>",
                 SmtpAuthentication = SmtpAuthenticationMode.Basic,
-                SmtpPassword = "SMTP_PASSWORD_PLACEHOLDER",
+                SmtpPassword = ConfigurationManager.AppSettings["ErrorMailPassword"],
                 SmtpServer = "mail.tool-mail.example",
                 SmtpPort = 25,
                 Encoding = Encoding.UTF8,
@@ -184,18 +185,20 @@ namespace ZentaNor.App_Code
         } 
         
         /// <summary>
-        /// Puts the values into the process-wide context that the history layout reads, then logs
-        /// the request URL as the message; postingInfo must not be null.
+        /// Logs the request URL as the message, with the values that the history layout reads as
+        /// properties of that entry, so entries rendered later keep their own; postingInfo must not
+        /// be null.
         /// </summary>
         public static void History(bool success, string vehicleId, string paymentId, PostingInfo postingInfo, string requestUrl)
         {
-            GlobalDiagnosticsContext.Set("successHistorySaving", success);
-            GlobalDiagnosticsContext.Set("vehicleId", vehicleId);
-            GlobalDiagnosticsContext.Set("postingId", postingInfo.postingID);
-            GlobalDiagnosticsContext.Set("viewUrl", postingInfo.viewURL);
-            GlobalDiagnosticsContext.Set("manageUrl", postingInfo.manageURL);
-            GlobalDiagnosticsContext.Set("paymentId", paymentId);
-            LogManager.GetLogger("HISTORY").Info(requestUrl);
+            var entry = new LogEventInfo(LogLevel.Info, "HISTORY", requestUrl);
+            entry.Properties["successHistorySaving"] = success;
+            entry.Properties["vehicleId"] = vehicleId;
+            entry.Properties["postingId"] = postingInfo.postingID;
+            entry.Properties["viewUrl"] = postingInfo.viewURL;
+            entry.Properties["manageUrl"] = postingInfo.manageURL;
+            entry.Properties["paymentId"] = paymentId;
+            LogManager.GetLogger("HISTORY").Log(entry);
         }
     }
 }

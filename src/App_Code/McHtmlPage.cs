@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Windows.Forms;
 
 namespace ZentaNor.App_Code
@@ -62,6 +63,8 @@ namespace ZentaNor.App_Code
             {
                 myWebBrowser.Document.GetElementById("inputEmailHandl").SetAttribute("value", login);
                 myWebBrowser.Document.GetElementById("inputPassword").SetAttribute("value", password);
+                // Load stays true until Navigating is raised, so it is cleared here for the wait below.
+                Load = false;
                 myWebBrowser.Document.GetElementsByTagName("button")[0].InvokeMember("click");
                 while(!Load) { Application.DoEvents(); }
             }
@@ -78,8 +81,11 @@ namespace ZentaNor.App_Code
                     i++;
                 }
             }
-            if (!(i == 0))
+            if (nodes != null && i < nodes.Count)
+            {
+                Load = false;
                 myWebBrowser.Document.GetElementsByTagName("input")[i].InvokeMember("click");
+            }
             while (!Load) { Application.DoEvents(); }
             if (myWebBrowser.Document.Title.IndexOf("choose nearest area") > -1)
             {
@@ -95,6 +101,7 @@ namespace ZentaNor.App_Code
                         i++;
                     }
                 }
+                Load = false;
                 if (!(i > nodes.Count - 1))
                     myWebBrowser.Document.GetElementsByTagName("input")[i].InvokeMember("click");
                 else
@@ -138,8 +145,10 @@ namespace ZentaNor.App_Code
             if (data != null && data != "")
             {
                 int iFirst = data.IndexOf(sFirst);
+                if (iFirst < 0) return "";
                 string sData = data.Remove(0, (iFirst + sFirst.Length));
                 int iLast = sData.IndexOf(sLast);
+                if (iLast < 0) return "";
                 string sReady = sData.Remove(iLast, (sData.Length - iLast));
                 return sReady;
             }
@@ -165,7 +174,7 @@ namespace ZentaNor.App_Code
             HtmlParser parser = new HtmlParser(html);
             while (parser.ParseNext("input", out tag)) 
             { 
-                returnStr += tag.Attributes["name"] + "=" + tag.Attributes["value"] + "&";
+                returnStr += WebUtility.UrlEncode(tag.Attributes["name"]) + "=" + WebUtility.UrlEncode(tag.Attributes["value"]) + "&";
             }
             if(returnStr != "")
             {
@@ -198,7 +207,9 @@ namespace ZentaNor.App_Code
 
             while (parser.ParseNext("form", out tag))
             {
-                tag.Attributes.TryGetValue("action", out returnStr);
+                // A form without an action keeps the one found before.
+                string action;
+                if (tag.Attributes.TryGetValue("action", out action)) returnStr = action;
             }
             return returnStr;
         }
@@ -302,7 +313,7 @@ namespace ZentaNor.App_Code
 
                         if (key_exist)
                         {
-                            string sTextArea = this.sHTML.Remove(0, this.sHTML.IndexOf("<textarea"));
+                            string sTextArea = this.sHTML.Remove(0, parser._pos);
                             sTextArea = sTextArea.Remove(0, sTextArea.IndexOf(">") + 1);
                             sTextArea = sTextArea.Remove(sTextArea.IndexOf("</textarea>"), sTextArea.Length - sTextArea.IndexOf("</textarea>"));
 
@@ -341,7 +352,7 @@ namespace ZentaNor.App_Code
                 {
                     if (tag.Attributes.TryGetValue("value", out atr2))
                     {
-                        item.key = atr;
+                        item.value = atr2;
                     }
                     mcHtmlNVC.Add(item);
                     key_exist = false;
@@ -370,7 +381,7 @@ namespace ZentaNor.App_Code
                 {
                     if (tag.Attributes.TryGetValue("value", out atr2))
                     {
-                        item.key = atr;
+                        item.value = atr2;
                     }
                     mcHtmlNVC.Add(item);
                     key_exist = false;

@@ -89,9 +89,10 @@ namespace ZentaNor.App_Code
             {
                 if (System.IO.File.Exists(this.fileName)) System.IO.File.Delete(this.fileName);
                 XmlSerializer serializer = new XmlSerializer(typeof(McProxies));
-                FileStream fs = new FileStream(this.fileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None);
-                serializer.Serialize(fs, this);
-                fs.Close();
+                using (FileStream fs = new FileStream(this.fileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None))
+                {
+                    serializer.Serialize(fs, this);
+                }
                 return true;
             }
             catch (Exception ex)
@@ -107,9 +108,10 @@ namespace ZentaNor.App_Code
             if (System.IO.File.Exists(this.fileName))
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(McProxies));
-                FileStream fs = new FileStream(this.fileName, FileMode.Open, FileAccess.Read, FileShare.None);
-                restoreObject = (McProxies)serializer.Deserialize(fs);
-                fs.Close();
+                using (FileStream fs = new FileStream(this.fileName, FileMode.Open, FileAccess.Read, FileShare.None))
+                {
+                    restoreObject = (McProxies)serializer.Deserialize(fs);
+                }
             }
             return restoreObject;
         }

@@ -32,7 +32,7 @@ namespace ZentaNor.App_Code
         {
             PostingAccount returnAccount = new PostingAccount();
 
-            string url = @"http://" + Program.MainForm.formAuthorization.mcProfile.sDomen + @"/dms/exchange/api/craigslist/getclaccount/?domain=" + Program.MainForm.formAuthorization.mcProfile.sDomen + @"&login=" + Program.MainForm.formAuthorization.mcProfile.sUser + @"&pass=" + Program.MainForm.formAuthorization.mcProfile.sPass + @"&vehicle_id="+currentVehicle_id;
+            string url = @"http://" + Program.MainForm.formAuthorization.mcProfile.sDomen + @"/dms/exchange/api/craigslist/getclaccount/?domain=" + Program.MainForm.formAuthorization.mcProfile.sDomen + @"&login=" + System.Web.HttpUtility.UrlEncode(Program.MainForm.formAuthorization.mcProfile.sUser) + @"&pass=" + System.Web.HttpUtility.UrlEncode(Program.MainForm.formAuthorization.mcProfile.sPass) + @"&vehicle_id="+currentVehicle_id;
             try
             {
                 WebClientEx wc = new WebClientEx();
@@ -77,7 +77,7 @@ namespace ZentaNor.App_Code
             {
                 string URL = @"http://" + Program.MainForm.formAuthorization.mcProfile.sDomen + @"/dms/exchange/" +
                     @"api/craigslist/getclaccountslist/?domain=" + Program.MainForm.formAuthorization.mcProfile.sDomen +
-                    @"&login=" + Program.MainForm.formAuthorization.mcProfile.sUser + @"&pass=" + Program.MainForm.formAuthorization.mcProfile.sPass;
+                    @"&login=" + System.Web.HttpUtility.UrlEncode(Program.MainForm.formAuthorization.mcProfile.sUser) + @"&pass=" + System.Web.HttpUtility.UrlEncode(Program.MainForm.formAuthorization.mcProfile.sPass);
                 string data = webClient.DownloadString(URL);
 
                 XmlDocument xDoc = new XmlDocument();
@@ -122,7 +122,7 @@ namespace ZentaNor.App_Code
             PostingAccount postingAccount = new PostingAccount();
             try
             {
-                postingAccount = this.Where(item => item.cl_login.Equals(email)).Single();
+                postingAccount = this.Where(item => item.email.Equals(email)).Single();
             }
             catch (Exception) { }
             return postingAccount;
@@ -147,17 +147,19 @@ namespace ZentaNor.App_Code
                 try
                 {
                     if (File.Exists(ApplicationSettings.ApplicationPath_Accounts)) File.Delete(ApplicationSettings.ApplicationPath_Accounts);
-                    FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Accounts, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None);
-                    serializer.Serialize(fs, this);
-                    fs.Close();
+                    using (FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Accounts, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None))
+                    {
+                        serializer.Serialize(fs, this);
+                    }
                 }
                 catch (Exception)
                 {
                     string path = ApplicationSettings.ApplicationPath_Accounts.Replace(".xml", "");
                     if (File.Exists(path)) File.Delete(path);
-                    FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None);
-                    serializer.Serialize(fs, this);
-                    fs.Close();
+                    using (FileStream fs = new FileStream(path, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None))
+                    {
+                        serializer.Serialize(fs, this);
+                    }
                 }
                 return true;
             }
@@ -176,14 +178,16 @@ namespace ZentaNor.App_Code
                 XmlSerializer serializer = new XmlSerializer(typeof(PostingAccounts));
                 try
                 {
-                    FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Accounts, FileMode.Open, FileAccess.Read, FileShare.None);
-                    restoreObject = (PostingAccounts)serializer.Deserialize(fs);
-                    fs.Close();
+                    using (FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Accounts, FileMode.Open, FileAccess.Read, FileShare.None))
+                    {
+                        restoreObject = (PostingAccounts)serializer.Deserialize(fs);
+                    }
                 }
                 catch (Exception) {
-                    FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Accounts.Replace(".xml", ""), FileMode.Open, FileAccess.Read, FileShare.None);
-                    restoreObject = (PostingAccounts)serializer.Deserialize(fs);
-                    fs.Close();
+                    using (FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Accounts.Replace(".xml", ""), FileMode.Open, FileAccess.Read, FileShare.None))
+                    {
+                        restoreObject = (PostingAccounts)serializer.Deserialize(fs);
+                    }
                 }
             }
             return restoreObject;

@@ -23,7 +23,7 @@ namespace ZentaNor.App_Code
             PostingCCInfo pcci = new PostingCCInfo();
 
             string url = @"http://" + domain + @"/dms/exchange/api/craigslist/ccinfo/?domain=" + domain +
-                        @"&login=" + userName + @"&pass=" + pass + @"&vehicle_id=" + vehicleID;
+                        @"&login=" + System.Web.HttpUtility.UrlEncode(userName) + @"&pass=" + System.Web.HttpUtility.UrlEncode(pass) + @"&vehicle_id=" + vehicleID;
 
             WebClientEx wc = new WebClientEx();
             string data = wc.DownloadString(url);

@@ -102,7 +102,7 @@ namespace ZentaNor.App_Code
 
             StringBuilder builder = new StringBuilder("http://").Append(domain)
                 .Append("/dms/exchange/api/craigslist/registerpost/?domain=").Append(domain)
-                .Append("&login=").Append(login).Append("&pass=").Append(pass);
+                .Append("&login=").Append(System.Web.HttpUtility.UrlEncode(login)).Append("&pass=").Append(System.Web.HttpUtility.UrlEncode(pass));
 
             foreach (var key in postData.Keys)
             {
@@ -176,7 +176,7 @@ namespace ZentaNor.App_Code
 
         public static List<PostingHistory> GetStatistics(PostingProfile profile, List<ReportItem> reportItems)
         {
-            string requestURL = string.Format("http://{0}/dms/exchange/api/craigslist/getstatistic/?domain={0}&login={1}&pass={2}", profile.sDomen, profile.sUser, profile.sPass);
+            string requestURL = string.Format("http://{0}/dms/exchange/api/craigslist/getstatistic/?domain={0}&login={1}&pass={2}", profile.sDomen, System.Web.HttpUtility.UrlEncode(profile.sUser), System.Web.HttpUtility.UrlEncode(profile.sPass));
             var posts = string.Empty;
             posts = "&post_ids=" + string.Join(",", reportItems.Select(item => item.post_id).ToArray());
             requestURL += posts;
@@ -211,8 +211,9 @@ namespace ZentaNor.App_Code
                 }
                 
            }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogController.AddError(ex);
             }
 
             return resultList;

@@ -29,9 +29,10 @@ namespace ZentaNor.App_Code
                 }
 
                 XmlSerializer ser = new XmlSerializer(typeof(PostingOptions));
-                FileStream fs = new FileStream(fileName, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write, System.IO.FileShare.None);
-                ser.Serialize(fs, this);
-                fs.Close();
+                using (FileStream fs = new FileStream(fileName, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write, System.IO.FileShare.None))
+                {
+                    ser.Serialize(fs, this);
+                }
                 return true;
             }
             catch (Exception ex)
@@ -48,9 +49,10 @@ namespace ZentaNor.App_Code
             XmlSerializer ser = new XmlSerializer(typeof(PostingOptions));
             if (File.Exists(fileName))
             {
-                FileStream fs = new FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.None);
-                options = (PostingOptions)ser.Deserialize(fs);
-                fs.Close();
+                using (FileStream fs = new FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.None))
+                {
+                    options = (PostingOptions)ser.Deserialize(fs);
+                }
             }
             return options;
         }

@@ -131,10 +131,11 @@ namespace ZentaNor.App_Code
                 }
                 Console.WriteLine("Serialize");
                 XmlSerializer ser = new XmlSerializer(typeof(PostingProfiles));
-                FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Profiles, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write, System.IO.FileShare.None);
-                Console.WriteLine("Opened");
-                ser.Serialize(fs, profs);
-                fs.Close();
+                using (FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Profiles, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write, System.IO.FileShare.None))
+                {
+                    Console.WriteLine("Opened");
+                    ser.Serialize(fs, profs);
+                }
                 Console.WriteLine("Done");
                 return true;
             }
@@ -154,11 +155,12 @@ namespace ZentaNor.App_Code
             {
                 Console.WriteLine("Exists");
                 XmlSerializer ser = new XmlSerializer(typeof(PostingProfiles));
-                FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Profiles, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.None);
-                Console.WriteLine("Opened");
-                profs = (PostingProfiles)ser.Deserialize(fs);
-                Console.WriteLine("deserialized");
-                fs.Close();
+                using (FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Profiles, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.None))
+                {
+                    Console.WriteLine("Opened");
+                    profs = (PostingProfiles)ser.Deserialize(fs);
+                    Console.WriteLine("deserialized");
+                }
             }
             foreach (var tmpProfile in profs)
             {

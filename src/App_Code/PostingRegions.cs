@@ -158,9 +158,10 @@ namespace ZentaNor.App_Code
                 }
 
                 XmlSerializer ser = new XmlSerializer(typeof(PostingRegions));
-                FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Regions, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write, System.IO.FileShare.None);
-                ser.Serialize(fs, this);
-                fs.Close();
+                using (FileStream fs = new FileStream(ApplicationSettings.ApplicationPath_Regions, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write, System.IO.FileShare.None))
+                {
+                    ser.Serialize(fs, this);
+                }
                 return true;
             }
             catch (Exception ex)
@@ -176,9 +177,10 @@ namespace ZentaNor.App_Code
                     }
 
                     XmlSerializer ser = new XmlSerializer(typeof(PostingRegions));
-                    FileStream fs = new FileStream(app_without_ext, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write, System.IO.FileShare.None);
-                    ser.Serialize(fs, this);
-                    fs.Close();
+                    using (FileStream fs = new FileStream(app_without_ext, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write, System.IO.FileShare.None))
+                    {
+                        ser.Serialize(fs, this);
+                    }
                     return true;
                 }
                 catch (Exception)
@@ -207,6 +209,11 @@ namespace ZentaNor.App_Code
             }
             catch (Exception)
             {
+                // The stream that failed is closed before the next one takes its place.
+                if (fs != null)
+                {
+                    fs.Close();
+                }
                 var app_without_ext = ApplicationSettings.ApplicationPath_Regions.Replace(".xml", "");
                 if (File.Exists(app_without_ext))
                 {

@@ -300,6 +300,8 @@ namespace ZentaNor.App_Code
                     catch (Exception ex)
                     {
                         LogController.AddError(ex);
+                        // The failed post may not have released the next one.
+                        handle.Set();
                         continue;
                     }
                 }
@@ -311,6 +313,7 @@ namespace ZentaNor.App_Code
             string link = string.Empty;
             string price = string.Empty;
             handle.WaitOne();
+            handle.Dispose();
             handle = new AutoResetEvent(false);
             CurrentPost++;
             var statusNode = item.SelectSingleNode(".//td[@class='status Z']//small[@class='gc']");
@@ -390,6 +393,7 @@ namespace ZentaNor.App_Code
                 if(link == string.Empty)
                 {
                     LogController.AddError("Empty link to post");
+                    handle.Set();
                     return;
                 }
                 Console.WriteLine("Open post");
@@ -429,8 +433,14 @@ namespace ZentaNor.App_Code
 
             GetResult(getHtml, out html);
 
+            // The page is loaded again up to 5 times; a post that never shows its edit form is given up.
+            int reloads = 0;
             while (!CheckForNode(html, "//form[@id='postingForm']"))
             {
+                if (reloads++ == 5)
+                {
+                    throw new InvalidOperationException("The edit page did not open");
+                }
                 Console.WriteLine("Wait for edit page...");
                 var url = WebControl.Source.AbsoluteUri;
                 WebControl.Invoke(new Action(() => {

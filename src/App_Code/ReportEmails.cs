@@ -45,9 +45,10 @@ namespace ZentaNor.App_Code
                 }
                 this.Sort();
                 XmlSerializer serializer = new XmlSerializer(typeof(ReportEmails));
-                FileStream stream = new FileStream(this.fileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite);
-                serializer.Serialize(stream, (object)this);
-                stream.Close();
+                using (FileStream stream = new FileStream(this.fileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite))
+                {
+                    serializer.Serialize(stream, (object)this);
+                }
                 return true;
             }
             catch (Exception ex)
@@ -66,9 +67,10 @@ namespace ZentaNor.App_Code
             if (File.Exists(this.fileName))
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(ReportEmails));
-                FileStream stream = new FileStream(this.fileName, FileMode.Open, FileAccess.Read, FileShare.None);
-                temp = (ReportEmails)serializer.Deserialize(stream);
-                stream.Close();
+                using (FileStream stream = new FileStream(this.fileName, FileMode.Open, FileAccess.Read, FileShare.None))
+                {
+                    temp = (ReportEmails)serializer.Deserialize(stream);
+                }
             }
             return temp;
         } 

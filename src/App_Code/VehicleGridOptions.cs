@@ -59,10 +59,11 @@ namespace ZentaNor.App_Code
                     File.Delete(fileName);
                 }
                 XmlSerializer writer = new XmlSerializer(typeof(VehicleGridOptions));
-                FileStream f = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None);
+                using (FileStream f = new FileStream(fileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None))
+                {
 
-                writer.Serialize(f, this);
-                f.Close();
+                    writer.Serialize(f, this);
+                }
 
                 return true;
             }
@@ -80,9 +81,10 @@ namespace ZentaNor.App_Code
             XmlSerializer writer = new XmlSerializer(typeof(VehicleGridOptions));
             if (File.Exists(fileName))
             {
-                FileStream f = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.None);
-                obj = (VehicleGridOptions)writer.Deserialize(f);
-                f.Close();
+                using (FileStream f = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.None))
+                {
+                    obj = (VehicleGridOptions)writer.Deserialize(f);
+                }
             }
             return obj;
         }

@@ -115,7 +115,7 @@ namespace ZentaNor.App_Code
         {
             foreach (Vehicle v in this)
             {
-                if (v.id.IndexOf(id) > -1)
+                if (v.id == id)
                 {
                     return v;
                 }

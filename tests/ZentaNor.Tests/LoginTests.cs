@@ -200,6 +200,9 @@ namespace ZentaNor.Tests
                 Assert.Contains("example.com", file);
                 Assert.DoesNotContain(DmsServerFixture.Password, file);
                 Assert.DoesNotContain("otherpass", file);
+                // A start without an error log, as the first one, reads the same file.
+                File.Delete(ApplicationSettings.ApplicationErrorPath);
+                ApplicationSettings.Init();
                 PostingProfiles restored = new PostingProfiles().Restore();
                 Assert.Equal(new[] { "dealer secret True", "other otherpass False" },
                     restored.Select(x => x.sUser + " " + x.sPass + " " + x.bLast));

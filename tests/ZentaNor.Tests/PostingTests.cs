@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -181,6 +182,39 @@ namespace ZentaNor.Tests
             }
         }
 
+        static string PricingRow(string id, string form)
+        {
+            return "<tr><td class='status Z'><small class='gc'>Active</small></td><td class='title Z'>2017 Toyota Tacoma - &#x0024;9500</td>" +
+                "<td class='postingID Z'>" + id + "</td><td>" + form + "</td></tr>";
+        }
+
+        /// <summary>
+        /// The parser takes the account's posts one by one: a post that can't be fixed (no link, no form, an edit page
+        /// that never opens) releases the next one.
+        /// </summary>
+        [Fact]
+        public void PriceParser_APostThatCantBeFixed_ReleasesTheNext()
+        {
+            VehiclePostsCatalogue.Add("7100000001", new Vehicle { id = "1001" });
+            VehiclePostsCatalogue.Add("7100000003", new Vehicle { id = "1002" });
+            var log = new List<string>();
+            using (var form = new Form())
+            {
+                var browser = new Awesomium.Windows.Forms.WebControl();
+                form.Controls.Add(browser);
+                form.Show();
+                var parser = new PostsPricingParser(new PostingAccount(), (a, b, c, d) => { }, log.Add, new List<Vehicle>(), browser);
+                var doc = new HtmlAgilityPack.HtmlDocument();
+                doc.LoadHtml("<table class='accthp_postings'>" + PricingRow("7100000001", "<form method='get'></form>") + PricingRow("7100000002", "") +
+                    PricingRow("7100000003", "<form action='http://127.0.0.1:1/manage/7100000003'></form>") + "</table>");
+                var run = System.Threading.Tasks.Task.Run(() => parser.parceAds(doc));
+                Pump(() => run.IsCompleted);
+                Assert.True(run.IsCompleted);
+                Assert.Equal(3, parser.CurrentPost);
+                Assert.Contains("Unable to fix problem: 7100000003 cuz The edit page did not open", log);
+            }
+        }
+
         [Theory]
         [InlineData(DmsServerFixture.Password, true)]
         [InlineData("wrong", false)]
@@ -214,6 +248,73 @@ namespace ZentaNor.Tests
             Assert.Equal("0", stat.Clicks);
         }
 
+        /// <summary>
+        /// A login and password with characters that a query reserves reach the DMS as typed, from every call that
+        /// sends them; a local listener stands for the DMS and keeps what it gets.
+        /// </summary>
+        [Fact]
+        public void DmsCalls_SendTheLoginAndPasswordAsTyped()
+        {
+            var port = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            port.Start();
+            string domain = "127.0.0.1:" + ((IPEndPoint)port.LocalEndpoint).Port;
+            port.Stop();
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://" + domain + "/");
+            listener.Start();
+            var received = new List<System.Collections.Specialized.NameValueCollection>();
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                while (true)
+                {
+                    HttpListenerContext context;
+                    try { context = listener.GetContext(); } catch (Exception) { return; }
+                    lock (received) { received.Add(context.Request.QueryString); }
+                    bool json = context.Request.Url.AbsolutePath.Contains("registerpost");
+                    context.Response.ContentType = json ? "text/json" : "text/xml";
+                    byte[] answer = System.Text.Encoding.UTF8.GetBytes(json ? "{\"isComplete\":false}" : "<none/>");
+                    context.Response.OutputStream.Write(answer, 0, answer.Length);
+                    context.Response.Close();
+                }
+            });
+            try
+            {
+                PostingProfile profile = main.formAuthorization.mcProfile = new PostingProfile("dealer+1", "p&ss=1#x %", domain, true);
+                History("1001", "7912345678").RegisterPost(domain, profile.sUser, profile.sPass);
+                PostingHistory.GetStatistics(profile, new List<ReportItem> { new ReportItem { post_id = "7912345678" } });
+                PostingCCInfo.LoadCCInfo(domain, profile.sUser, profile.sPass, "1001");
+                PostingAccount.GetAccount("1001");
+                new PostingAccounts().LoadAccounts();
+                lock (received)
+                {
+                    Assert.Equal(5, received.Count);
+                    Assert.All(received, q => Assert.Equal(new[] { "dealer+1", "p&ss=1#x %" }, new[] { q["login"], q["pass"] }));
+                }
+            }
+            finally
+            {
+                listener.Close();
+            }
+        }
+
+        /// <summary>
+        /// Entries of the posting history log are written later, on NLog's own thread: each keeps its own values.
+        /// </summary>
+        [Fact]
+        public void PostingHistoryLog_EachEntryKeepsItsOwnPost()
+        {
+            string first = Guid.NewGuid().ToString("N"), second = Guid.NewGuid().ToString("N");
+            LogController.AddPostHistory(true, "1001", "pay-" + first, new PostingInfo { postingID = "7900000001" }, first);
+            LogController.AddPostHistory(false, "1002", "pay-" + second, new PostingInfo { postingID = "7900000002" }, second);
+            NLog.LogManager.Flush();
+            string[] entries = File.ReadAllText(Logger._dir + Logger._shortdate + "\\PostingHistory.log").Split(new[] { "======================" }, StringSplitOptions.None);
+            string entry = entries.Single(x => x.Contains("request: " + first));
+            Assert.Contains("success: true; vehicleId: 1001;", entry);
+            Assert.Contains("postingId: 7900000001; paymentId: pay-" + first + ";", entry);
+            entry = entries.Single(x => x.Contains("request: " + second));
+            Assert.Contains("success: false; vehicleId: 1002;", entry);
+        }
+
         [Theory]
         [InlineData("999999", "secret", "Unknown vehicle")]
         public void RegisterPost_Refused_GivesFalseWithTheDmsError(string vehicleId, string password, string error)
@@ -238,7 +339,7 @@ namespace ZentaNor.Tests
             PostingProfile p = dms.Profile();
             // As UC_PostContainer_CefSharp builds it.
             string url = "http://" + DnsNameResolver.GetBalancerFreeDomain(p.sDomen) + "/dms/exchange/api/craigslist/vehicleimagepack?" +
-                "&login=" + p.sUser + "&domain=" + p.sDomen + "&pass=" + p.sPass + "&vehicle_id=";
+                "&login=" + WebUtility.UrlEncode(p.sUser) + "&domain=" + WebUtility.UrlEncode(p.sDomen) + "&pass=" + WebUtility.UrlEncode(p.sPass) + "&vehicle_id=";
             ImageProcessing.DownloadImagePack(url + "1002");
             Assert.Equal(new[] { "01.jpg", "02.jpg" }, ImageProcessing.GetImagesToUpload().Select(Path.GetFileName));
             Assert.Equal("02.jpg", Path.GetFileName(ImageProcessing.GetImageToUpload(1)));

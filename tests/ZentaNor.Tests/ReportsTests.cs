@@ -113,6 +113,28 @@ namespace ZentaNor.Tests
         }
 
         [Fact]
+        public void ReportPreview_DeleteWhileTheLinksLoad_DeletesNothingAndAsksToWait()
+        {
+            Assert.True(main.postingRegions.LoadRegions(DmsUrl("regions")));
+            // Without a link the worker looks for one on the site, which can't be reached here: about five seconds.
+            var items = new List<ReportItem> { Item("7888907958", "sfbay", "2019 Ford F-150") };
+            items[0].link = "";
+            using (var preview = new Form_Reports_Preview(new PostingAccount(), "", "", "", "", "Report", "Bayview Motors", DateTime.Now, items,
+                true, false, false, false, false, ""))
+            {
+                preview.Show();
+                var worker = PostingTests.Field<System.ComponentModel.BackgroundWorker>(preview, "backgroundWorkerLoadBody");
+                PostingTests.Pump(() => worker.IsBusy);
+                Assert.True(worker.IsBusy);
+                PostingTests.Field<System.Windows.Forms.DataGridView>(preview, "dataGridView1").Rows[0].Selected = true;
+                Assert.Equal("Please, wait for a while.", SchedulerTests.messageShownBy(() =>
+                    typeof(Form_Reports_Preview).GetMethod("buttonDelete_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(preview, new object[] { null, EventArgs.Empty })));
+                Assert.Single(items);
+                PostingTests.Pump(() => !worker.IsBusy);
+            }
+        }
+
+        [Fact]
         public void ReportEmails_AreSavedSorted_AndAnAddressIsFoundOnlyAsWritten()
         {
             File.Delete(ApplicationSettings.ApplicationPath_Emails);
@@ -172,6 +194,7 @@ namespace ZentaNor.Tests
             "<input type=\"text\" name=\"price\" maxlength=\"11\">" +
             "<input type=\"image\" name=\"imgbutton\" value=\"1\">" +
             "<textarea class=\"req\" name=\"PostingBody\" rows=\"10\">old body</textarea>" +
+            "<textarea class=\"err\" name=\"Remarks\">second</textarea>" +
             "<select name=\"auto_transmission\"><option value=\"1\">manual</option></select>" +
             "<button type=\"submit\" name=\"go\" value=\"continue\">continue</button>" +
             "</form></body></html>";
@@ -183,14 +206,17 @@ namespace ZentaNor.Tests
             page.GetAllHiddens();
             Assert.Equal(new[] { "cryptedStepCheck=U2Fs&X1" }, page.mcHtmlNVC.Select(x => x.Show));
             Assert.Equal("https://post.craigslist.org/k/AbC/xyz?s=edit", page.GetFormAction());
+            Assert.Equal("go=add&q=2+door%26ac%3Dyes", page.GetAllInputs("<input name='go' value='add'><input name='q' value='2 door&amp;ac=yes'>"));
+            Assert.Equal("", page.GetTextFromData("<b>price</b>", "<i>", "</i>"));
 
             page = new McHtmlPage(PostingForm);
             page.GetAllParams();
+            Assert.Equal(new[] { "old body", "second" }, page.mcHtmlNVC.Where(x => x.sTagName == "textarea").Select(x => x.value));
             page.SetValueByMaxLen(70, "2017 Toyota Tacoma");
             page.SetValueForTextArea("new body");
             page.SetValueForField("price", "16995");
             Assert.Equal(new[] { "input cryptedStepCheck=U2Fs&X1 -1", "input recaptcha_response_field=r -1", "input go=add -1", "input PostingTitle=2017 Toyota Tacoma 70",
-                    "input price=16995 11", "textarea PostingBody=new body -1", "button go= -1", "select auto_transmission= -1" },
+                    "input price=16995 11", "textarea PostingBody=new body -1", "textarea Remarks=new body -1", "button go=continue -1", "select auto_transmission= -1" },
                 page.mcHtmlNVC.Select(x => x.sTagName + " " + x.Show + " " + x.iMaxlen));
         }
 

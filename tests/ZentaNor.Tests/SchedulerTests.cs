@@ -124,7 +124,7 @@ namespace ZentaNor.Tests
         /// <summary>
         /// Runs action and answers the MessageBox it shows, if any; returns that box's text.
         /// </summary>
-        static string messageShownBy(Action action, DialogResult answer = DialogResult.OK)
+        internal static string messageShownBy(Action action, DialogResult answer = DialogResult.OK)
         {
             string message = null;
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
@@ -156,6 +156,8 @@ namespace ZentaNor.Tests
             containers.Add("SchedDone1");
             field<TextBox>(form, "taskName").Text = "SchedDone1";
             field<CheckBox>(form, "notPosted").Checked = true;
+            field<CheckBox>(form, "usedVehicles").Checked = true;
+            field<NumericUpDown>(form, "limitSetter").Value = 5;
             field<ComboBox>(form, "repeatCombobox").Text = "Daily";
             field<MaskedTextBox>(form, "passBox").Text = "pc-pass";
             Assert.Null(messageShownBy(() => form.GetType().GetMethod("button1_Click", Private).Invoke(form, new object[] { null, EventArgs.Empty })));
@@ -169,12 +171,27 @@ namespace ZentaNor.Tests
             Assert.Equal(id, TasksBrowserController.CurrentId);
             Assert.False(form.Visible);
 
+            // A new task starts without the last one's filters; an edited one gets its own back, and a vehicle
+            // that is no longer loaded by its id.
+            field<Button>(main.TriggersBrowserForm, "newTaskButton").PerformClick();
+            Assert.False(field<CheckBox>(form, "usedVehicles").Checked);
+            Assert.Equal(0, field<NumericUpDown>(form, "limitSetter").Value);
+            form.Hide();
+            TaskPostsContainer saved = ContainersFilesHelper.GetContainer("Tasks\\SchedDone1.xml");
+            saved.CheckedVehicles.Add("999999");
+            ContainersFilesHelper.SaveContainer("SchedDone1", saved);
             Form_Triggers_Browser browser = openBrowserAt("SchedDone1");
+            // A double click on a header's text (Windows raises it with row -1, Mono not at all) edits nothing.
+            browser.GetType().GetMethod("dataGridView1_CellContentDoubleClick", Private).Invoke(browser, new object[] { null, new DataGridViewCellEventArgs(1, -1) });
+            Assert.False(form.Visible);
             field<Button>(browser, "editTaskButton").PerformClick();
             Assert.True(form.Visible);
             Assert.Equal("SchedDone1", field<TextBox>(form, "taskName").Text);
             Assert.False(field<TextBox>(form, "taskName").Enabled);
             Assert.True(field<CheckBox>(form, "notPosted").Checked);
+            Assert.True(field<CheckBox>(form, "usedVehicles").Checked);
+            Assert.Equal(5, field<NumericUpDown>(form, "limitSetter").Value);
+            Assert.Equal(new object[] { "999999" }, field<ListBox>(form, "vehiclesListbox").Items.Cast<object>());
             Assert.Equal("Daily", field<ComboBox>(form, "repeatCombobox").Text);
             Assert.Equal(new object[] { "Test region" }, field<ListBox>(form, "regionsListbox").Items.Cast<object>());
 
@@ -265,22 +282,27 @@ namespace ZentaNor.Tests
             Assert.True(ApplicationInstanceManager.CreateSingleInstance("ZentaNor", callback));
             try
             {
-                string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZentaNor.exe");
-                var launch = new ProcessStartInfo("mono", "\"" + exe + "\" -login d l p -container \"Tasks\\SchedRunB.xml\"") { UseShellExecute = false };
-                using (Process second = Process.Start(launch))
+                // The task's own path, then a bare file name.
+                foreach (string container in new[] { "Tasks\\SchedRunB.xml", "SchedRunC.xml" })
                 {
-                    bool exited = second.WaitForExit(20000);
-                    if (!exited)
+                    string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ZentaNor.exe");
+                    var launch = new ProcessStartInfo("mono", "\"" + exe + "\" -login d l p -container \"" + container + "\"") { UseShellExecute = false };
+                    using (Process second = Process.Start(launch))
                     {
-                        second.Kill();
+                        bool exited = second.WaitForExit(20000);
+                        if (!exited)
+                        {
+                            second.Kill();
+                        }
+                        Assert.True(exited && second.ExitCode == 0);
                     }
-                    Assert.True(exited && second.ExitCode == 0);
+                    string name = container.Replace("Tasks\\", "").Replace(".xml", "");
+                    for (int i = 0; i < 100 && ContainersFilesHelper.GetContainer("Tasks\\SchedRunA.xml").NextTask != name; i++)
+                    {
+                        Thread.Sleep(100);
+                    }
+                    Assert.Equal(name, ContainersFilesHelper.GetContainer("Tasks\\SchedRunA.xml").NextTask);
                 }
-                for (int i = 0; i < 100 && ContainersFilesHelper.GetContainer("Tasks\\SchedRunA.xml").NextTask != "SchedRunB"; i++)
-                {
-                    Thread.Sleep(100);
-                }
-                Assert.Equal("SchedRunB", ContainersFilesHelper.GetContainer("Tasks\\SchedRunA.xml").NextTask);
                 Assert.True(CLToolTasksConfig.MayBeStarted);
             }
             finally

@@ -282,7 +282,8 @@ namespace ZentaNor.Scheduler.Forms
                 checkedRegions.Clear();
                 checkedVehicles.AddRange(container.CheckedVehicles);
                 checkedRegions.AddRange(container.CheckedRegions);
-                vehiclesListbox.Items.AddRange(checkedVehicles.ToArray().Select(x => Program.MainForm.LoadedVehicles.FirstOrDefault(y => y.id == x).title).ToArray());
+                // A vehicle that is no longer loaded is listed by its id.
+                vehiclesListbox.Items.AddRange(checkedVehicles.ToArray().Select(x => Program.MainForm.LoadedVehicles.FirstOrDefault(y => y.id == x)?.title ?? x).ToArray());
                 regionsListbox.Items.AddRange(checkedRegions.ToArray());
                 containerId = container.Id;
                 // An empty string means no owner was saved. Checked is set before Text because the
@@ -315,6 +316,8 @@ namespace ZentaNor.Scheduler.Forms
                 notPosted.Checked = container.NotPosted;
                 withImages.Checked = container.WithImages;
                 oldVehicles.Checked = container.OldPosts;
+                usedVehicles.Checked = container.UsedVehicles;
+                limitSetter.Value = container.Limit;
                 // Manual selection is turned on only if the container stored any vehicle ids.
                 manuallyChecked.Checked = container.CheckedVehicles.Count > 0;
                 repeatCombobox.Text = container.Repeat;
@@ -347,6 +350,8 @@ namespace ZentaNor.Scheduler.Forms
             notPosted.Checked = false;
             withImages.Checked = false;
             oldVehicles.Checked = false;
+            usedVehicles.Checked = false;
+            limitSetter.Value = 0;
             manuallyChecked.Checked = false;
             withOwner.Checked = false;
             withTag.Checked = false;
@@ -440,14 +445,13 @@ namespace ZentaNor.Scheduler.Forms
 
         /// <summary>
         /// Unchecks the vehicle in the main form, then removes the same index from the list box and
-        /// from checkedVehicles so the two stay aligned. Remove by value drops the first matching
-        /// id.
+        /// from checkedVehicles, both by index, so the two stay aligned.
         /// </summary>
         void deleteSelectedVehicleByIndex(int index)
         {
             Program.MainForm.SetCheckedStatusOfVehicles(new List<string> { checkedVehicles[index] }, false);
-            vehiclesListbox.Items.Remove(vehiclesListbox.Items[index]);
-            checkedVehicles.Remove(checkedVehicles[index]);
+            vehiclesListbox.Items.RemoveAt(index);
+            checkedVehicles.RemoveAt(index);
         }
         private void vehiclesListbox_MouseDown(object sender, MouseEventArgs e)
         {
@@ -466,6 +470,7 @@ namespace ZentaNor.Scheduler.Forms
             if (e.KeyCode == Keys.Delete && vehicleIndex > -1)
             {
                 deleteSelectedVehicleByIndex(vehicleIndex);
+                refreshExpectedVehiclesList();
             }
         }
 

@@ -161,6 +161,8 @@ namespace ZentaNor.Scheduler.Forms
 
         private void dataGridView1_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            // A header's row index is -1.
+            if (e.RowIndex < 0) return;
             TasksBrowserController.EditTask((string)dataGridView1.Rows[e.RowIndex].Cells["Name"].Value);
         }
     }
