@@ -32,7 +32,7 @@ namespace ZentaNor.App_Code
         {
             PostingAccount returnAccount = new PostingAccount();
 
-            string url = @"http://" + Program.MainForm.formAuthorization.mcProfile.sDomen + @"/dms/exchange/api/craigslist/getclaccount/?domain=" + Program.MainForm.formAuthorization.mcProfile.sDomen + @"&login=" + System.Web.HttpUtility.UrlEncode(Program.MainForm.formAuthorization.mcProfile.sUser) + @"&pass=" + System.Web.HttpUtility.UrlEncode(Program.MainForm.formAuthorization.mcProfile.sPass) + @"&vehicle_id="+currentVehicle_id;
+            string url = DomainPostingInfo.DmsUrl("getclaccount", Program.MainForm.formAuthorization.mcProfile) + @"&vehicle_id="+currentVehicle_id;
             try
             {
                 WebClientEx wc = new WebClientEx();
@@ -75,9 +75,7 @@ namespace ZentaNor.App_Code
         {
             try
             {
-                string URL = @"http://" + Program.MainForm.formAuthorization.mcProfile.sDomen + @"/dms/exchange/" +
-                    @"api/craigslist/getclaccountslist/?domain=" + Program.MainForm.formAuthorization.mcProfile.sDomen +
-                    @"&login=" + System.Web.HttpUtility.UrlEncode(Program.MainForm.formAuthorization.mcProfile.sUser) + @"&pass=" + System.Web.HttpUtility.UrlEncode(Program.MainForm.formAuthorization.mcProfile.sPass);
+                string URL = DomainPostingInfo.DmsUrl("getclaccountslist", Program.MainForm.formAuthorization.mcProfile);
                 string data = webClient.DownloadString(URL);
 
                 XmlDocument xDoc = new XmlDocument();

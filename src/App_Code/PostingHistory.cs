@@ -176,7 +176,7 @@ namespace ZentaNor.App_Code
 
         public static List<PostingHistory> GetStatistics(PostingProfile profile, List<ReportItem> reportItems)
         {
-            string requestURL = string.Format("http://{0}/dms/exchange/api/craigslist/getstatistic/?domain={0}&login={1}&pass={2}", profile.sDomen, System.Web.HttpUtility.UrlEncode(profile.sUser), System.Web.HttpUtility.UrlEncode(profile.sPass));
+            string requestURL = DomainPostingInfo.DmsUrl("getstatistic", profile);
             var posts = string.Empty;
             posts = "&post_ids=" + string.Join(",", reportItems.Select(item => item.post_id).ToArray());
             requestURL += posts;
