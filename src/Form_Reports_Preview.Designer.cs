@@ -203,9 +203,9 @@ namespace ZentaNor
             this.Name = "Form_Reports_Preview";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Report preview manager";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MxPreviewReportDialog_FormClosed);
-            this.Load += new System.EventHandler(this.MxPreviewReportDialog_Load);
-            this.Shown += new System.EventHandler(this.MxPreviewReportDialog_Shown);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form_Reports_Preview_FormClosed);
+            this.Load += new System.EventHandler(this.Form_Reports_Preview_Load);
+            this.Shown += new System.EventHandler(this.Form_Reports_Preview_Shown);
             this.splitContainer1.Panel1.ResumeLayout(false);
             this.splitContainer1.Panel2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.splitContainer1)).EndInit();

@@ -650,7 +650,7 @@ namespace ZentaNor
         /// <summary>
         /// Columns must exist before rows are added, hence this order.
         /// </summary>
-        private void MxPreviewReportDialog_Load(object sender, EventArgs e)
+        private void Form_Reports_Preview_Load(object sender, EventArgs e)
         {
             InitializeDataGridView();
             GetAllItemForDataGridView();
@@ -758,7 +758,7 @@ namespace ZentaNor
         /// <summary>
         /// Started on Shown rather than Load, so the form is already visible while links load.
         /// </summary>
-        private void MxPreviewReportDialog_Shown(object sender, EventArgs e)
+        private void Form_Reports_Preview_Shown(object sender, EventArgs e)
         {
             backgroundWorkerLoadBody.RunWorkerAsync();
         }
@@ -766,7 +766,7 @@ namespace ZentaNor
         /// <summary>
         /// This also empties the caller's list, because reportItems is the same object.
         /// </summary>
-        private void MxPreviewReportDialog_FormClosed(object sender, FormClosedEventArgs e)
+        private void Form_Reports_Preview_FormClosed(object sender, FormClosedEventArgs e)
         {
             reportItems.Clear();
         }

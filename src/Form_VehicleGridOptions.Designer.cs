@@ -296,8 +296,8 @@ namespace ZentaNor
 			this.Name = "Form_VehicleGridOptions";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Vehicle grid options";
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MwfTableOptions_FormClosing);
-			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.MwfTableOptions_FormClosed);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form_VehicleGridOptions_FormClosing);
+			this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Form_VehicleGridOptions_FormClosed);
 			this.panel1.ResumeLayout(false);
 			this.groupBox2.ResumeLayout(false);
 			this.groupBox2.PerformLayout();

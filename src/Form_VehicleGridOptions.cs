@@ -108,7 +108,7 @@ namespace ZentaNor
 				ErrorBox.ShowException("Can't save find exception.");
 		}
 
-		private void MwfTableOptions_FormClosed(object sender, FormClosedEventArgs e)
+		private void Form_VehicleGridOptions_FormClosed(object sender, FormClosedEventArgs e)
 		{
 		}
 
@@ -180,7 +180,7 @@ namespace ZentaNor
 		/// Runs for the Cancel button and for the window's close box alike. With differences and no
 		/// save, it asks once; the form closes whatever the answer or the save result.
 		/// </summary>
-		private void MwfTableOptions_FormClosing(object sender, FormClosingEventArgs e)
+		private void Form_VehicleGridOptions_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			if (!CheckChanges() && !bSaved)
 			{

@@ -160,7 +160,7 @@ namespace ZentaNor.Tests
             field<NumericUpDown>(form, "limitSetter").Value = 5;
             field<ComboBox>(form, "repeatCombobox").Text = "Daily";
             field<MaskedTextBox>(form, "passBox").Text = "pc-pass";
-            Assert.Null(messageShownBy(() => form.GetType().GetMethod("button1_Click", Private).Invoke(form, new object[] { null, EventArgs.Empty })));
+            Assert.Null(messageShownBy(() => form.GetType().GetMethod("buttonDone_Click", Private).Invoke(form, new object[] { null, EventArgs.Empty })));
 
             Dictionary<string, string> task = recorded("Tasks\\SchedDone1");
             Assert.Equal("DAILY", task["Schedule"]);

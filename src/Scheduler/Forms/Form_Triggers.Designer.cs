@@ -166,7 +166,7 @@ namespace ZentaNor.Scheduler.Forms
             this.buttonDone.TabIndex = 11;
             this.buttonDone.Text = "Done";
             this.buttonDone.UseVisualStyleBackColor = true;
-            this.buttonDone.Click += new System.EventHandler(this.button1_Click);
+            this.buttonDone.Click += new System.EventHandler(this.buttonDone_Click);
             // 
             // withImages
             // 
@@ -231,7 +231,7 @@ namespace ZentaNor.Scheduler.Forms
             this.buttonClose.TabIndex = 18;
             this.buttonClose.Text = "Close";
             this.buttonClose.UseVisualStyleBackColor = true;
-            this.buttonClose.Click += new System.EventHandler(this.button2_Click);
+            this.buttonClose.Click += new System.EventHandler(this.buttonClose_Click);
             // 
             // withTag
             // 
@@ -272,7 +272,7 @@ namespace ZentaNor.Scheduler.Forms
             this.setRepeatButton.TabIndex = 23;
             this.setRepeatButton.Text = "Set";
             this.setRepeatButton.UseVisualStyleBackColor = true;
-            this.setRepeatButton.Click += new System.EventHandler(this.setRepeatButton_Click_1);
+            this.setRepeatButton.Click += new System.EventHandler(this.setRepeatButton_Click);
             // 
             // vehiclesListbox
             // 
@@ -431,7 +431,7 @@ namespace ZentaNor.Scheduler.Forms
             this.dateFilterStart.Name = "dateFilterStart";
             this.dateFilterStart.Size = new System.Drawing.Size(120, 20);
             this.dateFilterStart.TabIndex = 37;
-            this.dateFilterStart.ValueChanged += new System.EventHandler(this.dateFilter_ValueChanged);
+            this.dateFilterStart.ValueChanged += new System.EventHandler(this.dateFilterStart_ValueChanged);
             // 
             // dateFilterEnd
             // 
@@ -440,7 +440,7 @@ namespace ZentaNor.Scheduler.Forms
             this.dateFilterEnd.Name = "dateFilterEnd";
             this.dateFilterEnd.Size = new System.Drawing.Size(117, 20);
             this.dateFilterEnd.TabIndex = 38;
-            this.dateFilterEnd.ValueChanged += new System.EventHandler(this.dateTimePicker1_ValueChanged);
+            this.dateFilterEnd.ValueChanged += new System.EventHandler(this.dateFilterEnd_ValueChanged);
             // 
             // label11
             // 

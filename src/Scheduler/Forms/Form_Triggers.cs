@@ -138,7 +138,7 @@ namespace ZentaNor.Scheduler.Forms
         /// Done: validate, build the trigger, create the task and container, refresh the task grid
         /// and hide. Any exception is logged and the form stays open with its inputs.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonDone_Click(object sender, EventArgs e)
         {
             if (isValid())
             {
@@ -371,7 +371,7 @@ namespace ZentaNor.Scheduler.Forms
             vehiclesListbox.Items.Clear();
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void buttonClose_Click(object sender, EventArgs e)
         {
             Hide();
         }
@@ -400,7 +400,7 @@ namespace ZentaNor.Scheduler.Forms
         /// Index 2 opens the picker in weekly mode and index 3 in monthly mode; other values do
         /// nothing here.
         /// </summary>
-        private void setRepeatButton_Click_1(object sender, EventArgs e)
+        private void setRepeatButton_Click(object sender, EventArgs e)
         {
             if (repeatCombobox.Text == TaskController.RepeatsValues[2])
             {
@@ -621,7 +621,7 @@ namespace ZentaNor.Scheduler.Forms
         /// Compares only the date parts, so the same day with different times passes. The warning
         /// doesn't stop the change, and the preview is rebuilt anyway.
         /// </summary>
-        private void dateFilter_ValueChanged(object sender, EventArgs e)
+        private void dateFilterStart_ValueChanged(object sender, EventArgs e)
         {
             if (dateFilterEnd.Value.Date < dateFilterStart.Value.Date)
                 MessageBox.Show("Please select end date greater of start date");
@@ -629,9 +629,9 @@ namespace ZentaNor.Scheduler.Forms
         }
 
         /// <summary>
-        /// Same check as dateFilter_ValueChanged, raised by the end-date picker.
+        /// Same check as dateFilterStart_ValueChanged, raised by the end-date picker.
         /// </summary>
-        private void dateTimePicker1_ValueChanged(object sender, EventArgs e)
+        private void dateFilterEnd_ValueChanged(object sender, EventArgs e)
         {
             if (dateFilterEnd.Value.Date < dateFilterStart.Value.Date)
                 MessageBox.Show("Please select end date greater of start date");
