@@ -69,7 +69,3 @@ namespace ZentaNor.App_Code
         }
     }
 }
-
-namespace ZentaNor.CodeBase
-{
-}

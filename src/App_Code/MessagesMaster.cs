@@ -1,5 +1,3 @@
-using ZentaNor.CodeBase;
-
 namespace ZentaNor.App_Code
 {
     public static class MessagesMaster

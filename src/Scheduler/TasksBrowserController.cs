@@ -69,7 +69,3 @@ namespace ZentaNor.Scheduler
         }
     }
 }
-
-namespace ZentaNor.Scheduler.Browsers
-{
-}

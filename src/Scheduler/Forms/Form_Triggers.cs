@@ -13,7 +13,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ZentaNor.Scheduler.Triggers;
 using ZentaNor.App_Code;
-using ZentaNor.Scheduler.Browsers;
 
 namespace ZentaNor.Scheduler.Forms
 {
