@@ -53,7 +53,7 @@ namespace ZentaNor
                     if (typesJson != null)
                         postingTypes.LoadTypesFromJson(typesJson);
                     if (categoriesJson != null)
-                        postingCategories.LoadTypesFromJson(categoriesJson);
+                        postingCategories.LoadCategoriesFromJson(categoriesJson);
                 }
                 catch (Exception ex)
                 {

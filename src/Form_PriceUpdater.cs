@@ -57,7 +57,7 @@ namespace ZentaNor
             }
             buttonStart.Enabled = false;
             parser = new PostsPricingParser(account, SetStats, SetLogMessage, Program.MainForm._vehiclesList, webControl);
-            parser.IsFixed += (s, a) => SetLogMessage("All postings are checked.");
+            parser.AllPostsChecked += (s, a) => SetLogMessage("All postings are checked.");
             SetStats(0, 0, 0, 0);
             SetLogMessage("Signing in as " + account + ".");
             backgroundWorkerUpdater.RunWorkerAsync(account);

@@ -269,17 +269,17 @@ namespace ZentaNor
         /// live-ad URL out of the confirmation text. Any exception, including one from a null
         /// ahref, is logged and yields an empty string.
         /// </summary>
-        public string GetHrefEx(ReportItem mxPCI)
+        public string GetHrefEx(ReportItem item)
         {
             string mcsLink = "";
             HttpProtocol http = new HttpProtocol();
             try
             {
-                string link = mxPCI.ahref;
+                string link = item.ahref;
                 // ahref is preferred, and link is used only when ahref is empty.
                 if (link.Length < 1)
                 {
-                    link = mxPCI.link;
+                    link = item.link;
                 }
                 string innerData = http.GetRequest(link, Form_Reports._cookie);
                 // Because . does not match newlines, the phrase and its anchor must sit on one
@@ -311,10 +311,10 @@ namespace ZentaNor
         /// </summary>
         public void RefreshBodyMessage()
         {
-            PostingProfile domened = Program.MainForm.formAuthorization.mcProfile;
-            if (domened.sDomen != "")
+            PostingProfile profile = Program.MainForm.formAuthorization.mcProfile;
+            if (profile.sDomen != "")
             {
-                List<PostingHistory> statistics = PostingHistory.GetStatistics(domened, reportItems);
+                List<PostingHistory> statistics = PostingHistory.GetStatistics(profile, reportItems);
                 ProgressBarVisible(true);
                 // The bar first spans all items. The link phase resets it to the number of items
                 // that still need a link.

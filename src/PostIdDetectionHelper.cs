@@ -158,18 +158,18 @@ namespace ZentaNor
 		public static string GetViewUrl(HtmlNode tr)
 		{
 			var result = string.Empty;
-			var td = tr.SelectSingleNode("td[contains(@class,'title')]/a");
-			if (td != null)
-				result = td.Attributes["href"].Value.Trim();
+			var anchor = tr.SelectSingleNode("td[contains(@class,'title')]/a");
+			if (anchor != null)
+				result = anchor.Attributes["href"].Value.Trim();
 			return result;
 		}
 
 		public static string GetManageUrl(HtmlNode tr)
 		{
 			var result = string.Empty;
-			var td = tr.SelectSingleNode("td[@class='buttons Z']//form");
-			if (td != null)
-				result = td.Attributes["action"].Value.Trim();
+			var form = tr.SelectSingleNode("td[@class='buttons Z']//form");
+			if (form != null)
+				result = form.Attributes["action"].Value.Trim();
 			return result;
 		}
 

@@ -356,10 +356,10 @@ namespace ZentaNor
                     
                     if (dataGridViewColumn.HeaderText == "Year")
                     {
-                        var dataGridViewCellStyleTitle = new DataGridViewCellStyle();
-                        dataGridViewCellStyleTitle.Font = new Font(Font, FontStyle.Bold);
-                        dataGridViewCellStyleTitle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-                        dataGridViewColumn.DefaultCellStyle = dataGridViewCellStyleTitle;
+                        var dataGridViewCellStyleYear = new DataGridViewCellStyle();
+                        dataGridViewCellStyleYear.Font = new Font(Font, FontStyle.Bold);
+                        dataGridViewCellStyleYear.Alignment = DataGridViewContentAlignment.MiddleCenter;
+                        dataGridViewColumn.DefaultCellStyle = dataGridViewCellStyleYear;
                     }
                     // 80 matches the width that thumbnails and the placeholder are resized to.
                     if ((dataGridViewColumn.HeaderText == "Image") || (dataGridViewColumn.HeaderText == ""))
@@ -653,15 +653,15 @@ namespace ZentaNor
                         // A PictureBox that is never shown downloads the thumbnail asynchronously.
                         // Its Tag carries the vehicle ID so that pictureBox_LoadCompleted can find
                         // the row, and the cell shows the shared placeholder until then.
-                        var defaultPicture = new PictureBox
+                        var thumbnailPicture = new PictureBox
                         {
                             WaitOnLoad = false
                         };
                         
-                        defaultPicture.Tag = vehicle.id;
-                        defaultPicture.LoadCompleted += pictureBox_LoadCompleted;
-                        defaultPicture.LoadAsync(vehicle.thumbnail);
-                        defaultPicture.SizeMode = PictureBoxSizeMode.StretchImage;
+                        thumbnailPicture.Tag = vehicle.id;
+                        thumbnailPicture.LoadCompleted += pictureBox_LoadCompleted;
+                        thumbnailPicture.LoadAsync(vehicle.thumbnail);
+                        thumbnailPicture.SizeMode = PictureBoxSizeMode.StretchImage;
                         row["Image"] = resizedLogo;
                     }
                 }
@@ -877,9 +877,9 @@ namespace ZentaNor
         {
             waitHandle.Reset();
             UncheckAll();
-            foreach (var entity in listToCheck)
+            foreach (var vehicleId in listToCheck)
             {
-                int rowId = getRowIdByVehicleID(entity);
+                int rowId = getRowIdByVehicleID(vehicleId);
                 if (rowId > -1)
                     Cache.Rows[rowId][0] = value;
             }

@@ -324,7 +324,7 @@ namespace ZentaNor
 
             bool isProcessDone = false;
 
-            bool isActionNeeded = false;
+            bool isPausedOrStopped = false;
             switch (currentPostingProcess)
             {
                 case PostingProcess.Close:
@@ -335,17 +335,17 @@ namespace ZentaNor
                     }
                 case PostingProcess.Pause:
                     {
-                        isActionNeeded = true;
+                        isPausedOrStopped = true;
                         break;
                     }
                 case PostingProcess.Stop:
                     {
-                        isActionNeeded = true;
+                        isPausedOrStopped = true;
                         break;
                     }
             }
 
-            if (isProcessDone || isActionNeeded)
+            if (isProcessDone || isPausedOrStopped)
             {
                 return;
             }
@@ -883,10 +883,10 @@ namespace ZentaNor
             return postingInfo;
         }
 
-        private void notifyAbout(String postingId, PostingInfo postingInfo)
+        private void notifyAbout(String missingField, PostingInfo postingInfo)
         {
             StringBuilder subject = new StringBuilder("Some info is missing: ").
-                Append(postingId)
+                Append(missingField)
                 .Append(". Domain: ").Append(Program.MainForm.formAuthorization.mcProfile.sDomen)
                 .Append(". User: ").Append(Program.MainForm.formAuthorization.mcProfile.sUser)
                 .Append(".");
@@ -1047,9 +1047,9 @@ namespace ZentaNor
         private CookieCollection GetCookies()
         {
             CookieCollection cookies = new CookieCollection();
-            Task<List<CefSharp.Cookie>> list = CefSharp.Cef.GetGlobalCookieManager().VisitAllCookiesAsync();
-            list.Wait();
-            List<CefSharp.Cookie> l_cookies = list.Result;
+            Task<List<CefSharp.Cookie>> cookiesTask = CefSharp.Cef.GetGlobalCookieManager().VisitAllCookiesAsync();
+            cookiesTask.Wait();
+            List<CefSharp.Cookie> l_cookies = cookiesTask.Result;
 
             if (l_cookies != null && l_cookies.Count > 0)
             {

@@ -18,7 +18,7 @@ namespace ZentaNor.App_Code
 {
     public class HtmlDownloader
     {
-        public static ClInterceptor IclInterceptor = new ClInterceptor();
+        public static ClInterceptor Interceptor = new ClInterceptor();
         public EventHandler<ErrorEventArgs> ErrorEventHandler { get; set; }
         private AutoResetEvent _finishedLoading = new AutoResetEvent(false);
         private string html = string.Empty;
@@ -81,7 +81,7 @@ namespace ZentaNor.App_Code
                     webView = WebCore.CreateWebView(1024, 768);
                     webView.CertificateError += WebViewOnCertificateError;
                     webView.LoadingFrameComplete += WebViewOnLoadingFrameComplete;
-                    WebCore.ResourceInterceptor = IclInterceptor;
+                    WebCore.ResourceInterceptor = Interceptor;
                 }));
                 Program.MainForm.Invoke(new Action(() =>
                 {

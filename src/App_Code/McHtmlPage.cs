@@ -10,7 +10,7 @@ namespace ZentaNor.App_Code
         public string sHTML;
         public string sFormAction;
         public McHtmlNVC mcHtmlNVC;
-        public bool Load;
+        public bool Loaded;
 
         public McHtmlPage()
         {
@@ -56,17 +56,17 @@ namespace ZentaNor.App_Code
             WebBrowser myWebBrowser = new WebBrowser();
             myWebBrowser.ScriptErrorsSuppressed = true;
             myWebBrowser.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.wb_DocumentCompleted);
-            myWebBrowser.Navigating += new WebBrowserNavigatingEventHandler(this.wb_Navigated);
+            myWebBrowser.Navigating += new WebBrowserNavigatingEventHandler(this.wb_Navigating);
             myWebBrowser.Navigate(url);
-            while (!Load) { Application.DoEvents(); }
+            while (!Loaded) { Application.DoEvents(); }
             if (myWebBrowser.Document.Title == "craiglist: account log in")
             {
                 myWebBrowser.Document.GetElementById("inputEmailHandl").SetAttribute("value", login);
                 myWebBrowser.Document.GetElementById("inputPassword").SetAttribute("value", password);
-                // Load stays true until Navigating is raised, so it is cleared here for the wait below.
-                Load = false;
+                // Loaded stays true until Navigating is raised, so it is cleared here for the wait below.
+                Loaded = false;
                 myWebBrowser.Document.GetElementsByTagName("button")[0].InvokeMember("click");
-                while(!Load) { Application.DoEvents(); }
+                while(!Loaded) { Application.DoEvents(); }
             }
             HtmlAgilityPack.HtmlDocument htmlDoc = new HtmlAgilityPack.HtmlDocument();
             htmlDoc.LoadHtml(myWebBrowser.DocumentText);
@@ -83,10 +83,10 @@ namespace ZentaNor.App_Code
             }
             if (nodes != null && i < nodes.Count)
             {
-                Load = false;
+                Loaded = false;
                 myWebBrowser.Document.GetElementsByTagName("input")[i].InvokeMember("click");
             }
-            while (!Load) { Application.DoEvents(); }
+            while (!Loaded) { Application.DoEvents(); }
             if (myWebBrowser.Document.Title.IndexOf("choose nearest area") > -1)
             {
                 htmlDoc.LoadHtml(myWebBrowser.DocumentText);
@@ -101,12 +101,12 @@ namespace ZentaNor.App_Code
                         i++;
                     }
                 }
-                Load = false;
+                Loaded = false;
                 if (!(i > nodes.Count - 1))
                     myWebBrowser.Document.GetElementsByTagName("input")[i].InvokeMember("click");
                 else
                     myWebBrowser.Document.GetElementsByTagName("input")[0].InvokeMember("click");
-                while (!Load) { Application.DoEvents(); }
+                while (!Loaded) { Application.DoEvents(); }
             }
             if (myWebBrowser.Document.Title.IndexOf("choose category") > -1)
             {
@@ -125,11 +125,11 @@ namespace ZentaNor.App_Code
         }
         public void wb_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
-            this.Load = true;
+            this.Loaded = true;
         }
-        void wb_Navigated(object sender, WebBrowserNavigatingEventArgs e)
+        void wb_Navigating(object sender, WebBrowserNavigatingEventArgs e)
         {
-            this.Load = false;
+            this.Loaded = false;
         }
         /// <summary>
         /// КЛАСС ДЛЯ ОТКРЫВАЕМОЙ СТРАНИЦЫ!!

@@ -13,7 +13,7 @@ namespace ZentaNor.App_Code
             this.allPostingCategories = new KeyValueCollection();
         }
         
-        public void LoadTypesFromJson(string JsonString)
+        public void LoadCategoriesFromJson(string JsonString)
         {
             allPostingCategories.Clear();
 

@@ -25,12 +25,12 @@ namespace ZentaNor.App_Code
             this.Email = String.Empty;
             bLast = false;
         }
-        public PostingProfile(string UN, string UP, string DN, bool L)
+        public PostingProfile(string user, string password, string domain, bool isLast)
         {
-            sUser = UN;
-            sPass = UP;
-            sDomen = DN;
-            bLast = L;
+            sUser = user;
+            sPass = password;
+            sDomen = domain;
+            bLast = isLast;
         }
         public void Load()
         {

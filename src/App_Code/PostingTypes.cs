@@ -22,10 +22,10 @@ namespace ZentaNor.App_Code
             allPostingTypes.Clear();
             foreach (KeyValuePair<string, JToken> elem in JObject.Parse(JsonString))
             {
-                KeyValueCollectionItem tmp = new KeyValueCollectionItem();
-                tmp.value = elem.Value.ToString();
-                tmp.key = elem.Key;
-                allPostingTypes.Add(tmp);
+                KeyValueCollectionItem type = new KeyValueCollectionItem();
+                type.value = elem.Value.ToString();
+                type.key = elem.Key;
+                allPostingTypes.Add(type);
             }
         }
     }

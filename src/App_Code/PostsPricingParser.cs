@@ -27,7 +27,7 @@ namespace ZentaNor.App_Code
         Vehicle _currentVehicle;
         PostingOptions postOptions;
         bool _breaked;
-        public EventHandler IsFixed;
+        public EventHandler AllPostsChecked;
         private int _totalPosts = 0;
         private int _currentPost = 0;
         private int _openedPosts = 0;
@@ -176,7 +176,7 @@ namespace ZentaNor.App_Code
                 try
                 {
                     GetAccountPages(sResponse, URI);
-                    IsFixed(this, new EventArgs());
+                    AllPostsChecked(this, new EventArgs());
                 }
                 catch (UnableToLoginIntoClException ex)
                 {
@@ -331,8 +331,8 @@ namespace ZentaNor.App_Code
                 SetLogMessage("Post "+ id + " status: '"+(statusNode != null ? statusNode.InnerText : "{null}"));
                 return;
             }
-            var utils = item.SelectSingleNode(".//form");
-            var formAction_Link = utils.GetAttributeValue("action","");
+            var form = item.SelectSingleNode(".//form");
+            var formAction_Link = form.GetAttributeValue("action","");
             if (formAction_Link != null)
             {
                 link = formAction_Link;
@@ -341,10 +341,10 @@ namespace ZentaNor.App_Code
             var detailsNode = statusNode.InnerText;
 
             #region Get Price
-            var changePrice = titleNode.InnerText.LastIndexOf('-');
-            if (changePrice > -1)
+            var dashIndex = titleNode.InnerText.LastIndexOf('-');
+            if (dashIndex > -1)
             {
-                var afterDash = WebUtility.HtmlDecode(titleNode.InnerText.Substring(changePrice,titleNode.InnerText.Length - changePrice));
+                var afterDash = WebUtility.HtmlDecode(titleNode.InnerText.Substring(dashIndex,titleNode.InnerText.Length - dashIndex));
                 var reg = Regex.Match(afterDash, @"(\$[\d]{1,12})");
                 price = reg.Value.Replace("$", string.Empty);
             }
@@ -357,7 +357,7 @@ namespace ZentaNor.App_Code
                 var pass = Program.MainForm.formAuthorization.mcProfile.sPass;
                 
                 if (SetLogMessage != null) { SetLogMessage("Getting full vehicle data"); }
-                var vin = vehicle.id;
+                var vehicleId = vehicle.id;
                 vehicle = vehicle.LoadVehicle(user, server, pass, vehicle.id);
                 if (vehicle != null)
                 {
@@ -374,7 +374,7 @@ namespace ZentaNor.App_Code
                 }
                 else
                 {
-                    SetLogMessage("Vehicle " + vin + " not found");
+                    SetLogMessage("Vehicle " + vehicleId + " not found");
                     handle.Set();
                 }
             }

@@ -154,10 +154,10 @@ namespace ZentaNor.App_Code
         {
             try
             {
-                int right_num = Int32.Parse(left);
-                int left_num = Int32.Parse(right);
+                int left_num = Int32.Parse(left);
+                int right_num = Int32.Parse(right);
 
-                return Math.Sign(right_num - left_num);
+                return Math.Sign(left_num - right_num);
             }
             catch (Exception)
             {

@@ -78,12 +78,12 @@ namespace ZentaNor.App_Code
         public VehicleGridOptions Restore()
         {
             VehicleGridOptions obj = null;
-            XmlSerializer writer = new XmlSerializer(typeof(VehicleGridOptions));
+            XmlSerializer serializer = new XmlSerializer(typeof(VehicleGridOptions));
             if (File.Exists(fileName))
             {
                 using (FileStream f = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.None))
                 {
-                    obj = (VehicleGridOptions)writer.Deserialize(f);
+                    obj = (VehicleGridOptions)serializer.Deserialize(f);
                 }
             }
             return obj;

@@ -44,38 +44,38 @@ namespace ZentaNor.App_Code
             TaskController.OwnersList.Clear();
             TaskController.TagsList.Clear();
 
-            foreach (XmlNode xnode1 in xNode.SelectNodes("vehicle"))
+            foreach (XmlNode vehicleNode in xNode.SelectNodes("vehicle"))
             {
                 Vehicle v = new Vehicle();
-                v.id = xnode1.SelectSingleNode("id").InnerText;
-                int.TryParse(xnode1.SelectSingleNode("motorized_type_id").InnerText, out v.motorized_type_id);
-                v.motorized_type = xnode1.SelectSingleNode("motorized_type").InnerText;
-                int.TryParse(xnode1.SelectSingleNode("year").InnerText, out v.year);
-                v.status = xnode1.SelectSingleNode("status").InnerText;
-                v.stock = xnode1.SelectSingleNode("stock").InnerText;
-                v.price = xnode1.SelectSingleNode("price").InnerText;
-                v.title = xnode1.SelectSingleNode("title").InnerText;
-                v.condition = xnode1.SelectSingleNode("condition").InnerText;
-                v.vin = xnode1.SelectSingleNode("vin").InnerText;
-                int.TryParse(xnode1.SelectSingleNode("ads").InnerText, out v.ads);
-                int.TryParse(xnode1.SelectSingleNode("odometer").InnerText, out v.odometer);
-                v.last_posted = xnode1.SelectSingleNode("last_posted").InnerText;
-                int.TryParse(xnode1.SelectSingleNode("days").InnerText, out v.days);
-                int.TryParse(xnode1.SelectSingleNode("pic_count").InnerText, out v.pic_count);
-                v.thumbnail = xnode1.SelectSingleNode("thumbnail").InnerText;
-                v.trim = xnode1.SelectSingleNode("trim").InnerText;
-                v.make = xnode1.SelectSingleNode("make").InnerText;
-                v.model = xnode1.SelectSingleNode("model").InnerText;
-                v.body = xnode1.SelectSingleNode("body").InnerText;
+                v.id = vehicleNode.SelectSingleNode("id").InnerText;
+                int.TryParse(vehicleNode.SelectSingleNode("motorized_type_id").InnerText, out v.motorized_type_id);
+                v.motorized_type = vehicleNode.SelectSingleNode("motorized_type").InnerText;
+                int.TryParse(vehicleNode.SelectSingleNode("year").InnerText, out v.year);
+                v.status = vehicleNode.SelectSingleNode("status").InnerText;
+                v.stock = vehicleNode.SelectSingleNode("stock").InnerText;
+                v.price = vehicleNode.SelectSingleNode("price").InnerText;
+                v.title = vehicleNode.SelectSingleNode("title").InnerText;
+                v.condition = vehicleNode.SelectSingleNode("condition").InnerText;
+                v.vin = vehicleNode.SelectSingleNode("vin").InnerText;
+                int.TryParse(vehicleNode.SelectSingleNode("ads").InnerText, out v.ads);
+                int.TryParse(vehicleNode.SelectSingleNode("odometer").InnerText, out v.odometer);
+                v.last_posted = vehicleNode.SelectSingleNode("last_posted").InnerText;
+                int.TryParse(vehicleNode.SelectSingleNode("days").InnerText, out v.days);
+                int.TryParse(vehicleNode.SelectSingleNode("pic_count").InnerText, out v.pic_count);
+                v.thumbnail = vehicleNode.SelectSingleNode("thumbnail").InnerText;
+                v.trim = vehicleNode.SelectSingleNode("trim").InnerText;
+                v.make = vehicleNode.SelectSingleNode("make").InnerText;
+                v.model = vehicleNode.SelectSingleNode("model").InnerText;
+                v.body = vehicleNode.SelectSingleNode("body").InnerText;
 
-                if (xnode1.SelectSingleNode("owner") != null && xnode1.SelectSingleNode("owner").InnerText != "")
+                if (vehicleNode.SelectSingleNode("owner") != null && vehicleNode.SelectSingleNode("owner").InnerText != "")
                 {
-                    v.owner = xnode1.SelectSingleNode("owner").InnerText;
+                    v.owner = vehicleNode.SelectSingleNode("owner").InnerText;
                 }
 
-                if (xnode1.SelectSingleNode("tags") != null && xnode1.SelectSingleNode("tags").InnerText != "")
+                if (vehicleNode.SelectSingleNode("tags") != null && vehicleNode.SelectSingleNode("tags").InnerText != "")
                 {
-                    v.tag = xnode1.SelectSingleNode("tags").InnerText;
+                    v.tag = vehicleNode.SelectSingleNode("tags").InnerText;
                 }
 
                 if (!TaskController.TagsList.Contains(v.tag))
@@ -88,7 +88,7 @@ namespace ZentaNor.App_Code
                     TaskController.OwnersList.Add(v.owner);
                 }
 
-                XmlNode xPostingHistoryNode = xnode1.SelectSingleNode("posting_history");
+                XmlNode xPostingHistoryNode = vehicleNode.SelectSingleNode("posting_history");
                 if (xPostingHistoryNode != null)
                 {
                     XmlNodeList xPostsHistories = xPostingHistoryNode.SelectNodes("history_item");
