@@ -113,8 +113,7 @@ namespace ZentaNor
 
                 string format = "dd MMM yyyy HH:mm";
                 CultureInfo prov = new CultureInfo("en-US");
-                DateTime date = DateTime.ParseExact(dateTd, format, prov);
-                return date;
+                return DateTime.ParseExact(dateTd, format, prov);
 			}
 			catch (Exception e)
 			{

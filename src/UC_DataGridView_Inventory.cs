@@ -632,8 +632,7 @@ namespace ZentaNor
                         // LastPosted stays null when the source text is empty or whitespace.
                         if (!string.IsNullOrEmpty(vehicle.last_posted) && !string.IsNullOrWhiteSpace(vehicle.last_posted))
                         {
-                            var dateTimeEx = CommonFunctions.UnixTimeStampToDateTime(vehicle.last_posted);
-                            row["LastPosted"] = dateTimeEx;
+                            row["LastPosted"] = CommonFunctions.UnixTimeStampToDateTime(vehicle.last_posted);
                         }
                     }
                     if (vehicleGridOptions.Days)
@@ -734,8 +733,7 @@ namespace ZentaNor
                 if (row["Car ID"].ToString() == vehicleID) return rowId;
                 rowId++;
             }
-            rowId = -1;
-            return rowId;
+            return -1;
         }
         #endregion
 
@@ -752,7 +750,6 @@ namespace ZentaNor
         /// </summary>
         private void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            var dataGridView = (DataGridView) sender;
             if (e.ColumnIndex == 0)
             {
             var checkValue = ((bool)Cache.Rows[PageCapacity * PageNumber + e.RowIndex]["Checked"]);
@@ -795,13 +792,8 @@ namespace ZentaNor
             }
 
             // Matching compares each checked ID's decimal string with the vehicle's id string.
-            var carsChecked = new[]
-            {
-                _vehiclesList
-                    .Where(i => checkedVehiclesID.FindIndex(x => x.ToString().Equals(i.id)) > -1)
-                    .Select(i => i).ToArray()
-            };
-            result.AddRange(carsChecked[0]);
+            result.AddRange(_vehiclesList
+                    .Where(i => checkedVehiclesID.FindIndex(x => x.ToString().Equals(i.id)) > -1));
             return result;
         }
 

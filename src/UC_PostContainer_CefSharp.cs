@@ -836,8 +836,7 @@ namespace ZentaNor
             try
             {
                 HttpProtocol httpProtocol = new HttpProtocol();
-                String urlCabinet = HomePage;
-                String html = httpProtocol.GetRequest(urlCabinet, _cookie);
+                String html = httpProtocol.GetRequest(HomePage, _cookie);
 
                 HtmlNodeCollection trCollection = PostIdDetectionHelper.getTrCollection(html);
                 if (trCollection.Count > 0)

@@ -16,8 +16,7 @@ namespace ZentaNor
         {
             foreach (PostingProcess process in new[] { PostingProcess.Continue, PostingProcess.Pause, PostingProcess.Stop, PostingProcess.Close })
             {
-                PostingProcess state = process;
-                toolStripProcess.Items.Add(process.ToString(), null, (s, e) => SetPostingProcess(state));
+                toolStripProcess.Items.Add(process.ToString(), null, (s, e) => SetPostingProcess(process));
             }
             Controls.Add(toolStripProcess);
         }

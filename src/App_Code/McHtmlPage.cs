@@ -149,8 +149,7 @@ namespace ZentaNor.App_Code
                 string sData = data.Remove(0, (iFirst + sFirst.Length));
                 int iLast = sData.IndexOf(sLast);
                 if (iLast < 0) return "";
-                string sReady = sData.Remove(iLast, (sData.Length - iLast));
-                return sReady;
+                return sData.Remove(iLast, (sData.Length - iLast));
             }
             else
             {

@@ -177,9 +177,7 @@ namespace ZentaNor.App_Code
         public static List<PostingHistory> GetStatistics(PostingProfile profile, List<ReportItem> reportItems)
         {
             string requestURL = DomainPostingInfo.DmsUrl("getstatistic", profile);
-            var posts = string.Empty;
-            posts = "&post_ids=" + string.Join(",", reportItems.Select(item => item.post_id).ToArray());
-            requestURL += posts;
+            requestURL += "&post_ids=" + string.Join(",", reportItems.Select(item => item.post_id).ToArray());
  
             List<PostingHistory> resultList = new List<PostingHistory>();
             try

@@ -110,7 +110,7 @@ namespace ZentaNor.App_Code
                 Execute(nextCode);
                 nextCode = String.Format("document.getElementById('inputPassword').value='{0}'", HttpUtility.JavaScriptStringEncode(password));
                 Execute(nextCode);
-                nextCode = String.Format("document.getElementsByTagName('button')[0].click()");
+                nextCode = "document.getElementsByTagName('button')[0].click()";
                 Execute(nextCode);
                 string cook = string.Empty;
                 Waiting();
@@ -247,7 +247,6 @@ namespace ZentaNor.App_Code
             ArrayList pagesData = new ArrayList();
             HtmlDocument doc = new HtmlDocument();
             doc.LoadHtml(sResponse);
-            HtmlNode htmlDocRoot = doc.DocumentNode;
 
             HtmlNodeCollection paginatorNextPage = doc.DocumentNode.SelectNodes("//legend[@id='paginator1']/a");
             HtmlNodeCollection paginatorTotalCount = doc.DocumentNode.SelectNodes("//legend[@id='paginator1']/small/b");
@@ -280,14 +279,11 @@ namespace ZentaNor.App_Code
         string GetPageData(string URI, string cookie)
         {
             HttpProtocol httpRequest = new HttpProtocol();
-            string sResponse = httpRequest.GetRequest(URI, cookie);
-            return sResponse;
+            return httpRequest.GetRequest(URI, cookie);
         }
 
         public void parceAds(HtmlDocument doc)
         {
-            HtmlNode htmlDocRoot = doc.DocumentNode;
-            HtmlNodeCollection ads_list = doc.DocumentNode.SelectNodes("//table[@class='accthp_postings']");
             HtmlNodeCollection collection = doc.DocumentNode.SelectNodes("//table[contains(@class,'accthp_postings')]//tr[td/small[@class='gc']]");
             if (collection != null)
             {
@@ -338,7 +334,6 @@ namespace ZentaNor.App_Code
                 link = formAction_Link;
             }
             var titleNode = item.SelectSingleNode(".//td[@class='title Z']");
-            var detailsNode = statusNode.InnerText;
 
             #region Get Price
             var dashIndex = titleNode.InnerText.LastIndexOf('-');

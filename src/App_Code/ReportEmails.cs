@@ -47,7 +47,7 @@ namespace ZentaNor.App_Code
                 XmlSerializer serializer = new XmlSerializer(typeof(ReportEmails));
                 using (FileStream stream = new FileStream(this.fileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.ReadWrite))
                 {
-                    serializer.Serialize(stream, (object)this);
+                    serializer.Serialize(stream, this);
                 }
                 return true;
             }

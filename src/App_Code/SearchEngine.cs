@@ -62,9 +62,7 @@ namespace ZentaNor.App_Code
 
             var methodFunc = MethodsMap[method];
             var field = SelectFilterMap[where];
-            var result = methodFunc(field, text, vehicles);
-
-            return result;
+            return methodFunc(field, text, vehicles);
         }
 
         public static void ShowFindForm()

@@ -254,8 +254,7 @@ namespace ZentaNor.App_Code
             {
                 string response = sr.ReadToEnd();
 
-                Vehicle v = GetVehicleFromXmlEx(response);
-                return v;
+                return GetVehicleFromXmlEx(response);
             }
         }
 

@@ -20,9 +20,7 @@ namespace ZentaNor.App_Code
         {
             lock (lockThis)
             {
-                String mess = "";
-
-                mess = DateTime.Now.ToLongDateString() + " " +
+                String mess = DateTime.Now.ToLongDateString() + " " +
                        DateTime.Now.ToLongTimeString() + "\t\t" + error;
 
                 using (System.IO.StreamWriter file = System.IO.File.AppendText(ApplicationSettings.ApplicationWarningPath))
