@@ -11,7 +11,8 @@ packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages:
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 log=$(mktemp)
 set +e
-MONO_IOMAP=all timeout 1800 xvfb-run -a mono "$runner" tests/ZentaNor.Tests/bin/Debug/net48/ZentaNor.Tests.dll -parallel none 2>&1 | tee "$log"
+# Mono's X11 input method is not safe while two threads run windows (a later launch asks on its own thread).
+MONO_IOMAP=all MONO_WINFORMS_XIM_STYLE=disabled timeout 1800 xvfb-run -a mono "$runner" tests/ZentaNor.Tests/bin/Debug/net48/ZentaNor.Tests.dll -parallel none 2>&1 | tee "$log"
 status=${PIPESTATUS[0]}
 set -e
 summary=$(grep -E "Total: [0-9]+" "$log" | tail -1 || true)

@@ -360,6 +360,8 @@ namespace ZentaNor.Tests
                         form.BeginInvoke(new Action(() =>
                         {
                             field<TextBox>(form, "passBox").Text = "pc-pass";
+                            // As a mouse click, focus leaves the box (and its caret) before OK acts.
+                            field<Button>(form, "buttonOk").Focus();
                             field<Button>(form, "buttonOk").PerformClick();
                         }));
                     }
