@@ -18,8 +18,9 @@ trap 'kill $dms $sink 2>/dev/null' EXIT
 echo "DMS stand-in: log in with domain 127.0.0.1:8642, login dealer, password secret (log: /tmp/DmsServer.log)"
 echo "SMTP sink: mails are printed to /tmp/smtp-sink.log; scheduled tasks are recorded in /tmp/schtasks"
 # Mono's X11 input method is not safe while two threads run windows (a later launch asks on its own thread).
+export MONO_WINFORMS_XIM_STYLE=disabled
 if [ -n "${DISPLAY:-}" ]; then
-    MONO_IOMAP=all MONO_WINFORMS_XIM_STYLE=disabled mono "$exe" "$@"
+    MONO_IOMAP=all mono "$exe" "$@"
 else
-    MONO_IOMAP=all MONO_WINFORMS_XIM_STYLE=disabled xvfb-run -a -s "-screen 0 1400x1000x24" mono "$exe" "$@"
+    MONO_IOMAP=all xvfb-run -a -s "-screen 0 1400x1000x24" mono "$exe" "$@"
 fi
